@@ -7,9 +7,10 @@ using CommonLayer.Classes.Clock;
 using DataAccessLayer;
 using System.Data;
 using CommonLayer.Enums;
-using Briraria.Camera;
-using Briraria.Camera.IP;
-using Briraria.Camera.Local;
+using CommonLayer;
+using Eos.Camera;
+using Eos.Camera.IP;
+using Eos.Camera.Local;
 
 namespace FacadeLayer
 {
@@ -752,9 +753,9 @@ namespace FacadeLayer
 
                 return dlG.tbl_ExecuteSqlScalar("sp_GetUserGateByUserID", param);
             }
-            catch (CommonLayer.BRIRARIA_Exception.BRIRARIA_Exception ex)
+            catch (CommonLayer.EOS_Exception.EOS_Exception ex)
             {
-                throw new CommonLayer.BRIRARIA_Exception.BRIRARIA_Exception(ex.Message, ex.OprCondition);
+                throw new CommonLayer.EOS_Exception.EOS_Exception(ex.Message, ex.OprCondition);
             }
         }
 
@@ -769,9 +770,9 @@ namespace FacadeLayer
 
                 return dlG.tbl_ExecuteSqlScalar("sp_ListClockTRTByUserID", param);
             }
-            catch (CommonLayer.BRIRARIA_Exception.BRIRARIA_Exception ex)
+            catch (CommonLayer.EOS_Exception.EOS_Exception ex)
             {
-                throw new CommonLayer.BRIRARIA_Exception.BRIRARIA_Exception(ex.Message, ex.OprCondition);
+                throw new CommonLayer.EOS_Exception.EOS_Exception(ex.Message, ex.OprCondition);
             }
         }
 

@@ -1,20 +1,14 @@
 using System;
 using System.Data;
+using CommonLayer;
 using DataAccessLayer;
 using CommonLayer.Classes;
 using CommonLayer.Enums;
 using CommonLayer.Classes.Roll;
 using CommonLayer.Classes.Kart;
-using CommonLayer.Classes.Update;
-using CommonLayer.Classes.Card;
-using CommonLayer.Classes.Fix;
 using CommonLayer.Classes.Car;
 using CommonLayer.Classes.Customer;
-using CommonLayer.Classes.Robot;
-using CommonLayer.Classes.Operator;
 using CommonLayer.Classes.Gate;
-using CommonLayer.Classes.User;
-using CommonLayer.Classes.UserDiscount;
 
 
 namespace FacadeLayer

@@ -1,5 +1,5 @@
 using System;
-using CommonLayer.EnumClasses;
+using CommonLayer;
 using CommonLayer.Variables;
 using System.Data;
 using DataAccessLayer;

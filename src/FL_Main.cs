@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
-using BusinessLayer.EOS_Security;
+using CommonLayer;
 using CommonLayer.Classes.Clock;
 using CommonLayer.Enums;
 using CommonLayer.Variables;
@@ -29,7 +29,7 @@ namespace FacadeLayer
 	/// <summary>
 	/// Main object for layer business
 	/// </summary>
-	public class FL_Main
+	public partial class FL_Main
 	{
 		#region variables
 		/// <summary>
@@ -46,6 +46,11 @@ namespace FacadeLayer
 		/// Object of DataAccess General
 		/// </summary>
 		private static DataAccessLayer.DL_General _dlG;
+
+		/// <summary>
+		/// The same DL_General as DLGeneral, under the name the other parts use
+		/// </summary>
+		private static DataAccessLayer.DL_General dlG { get { return DLGeneral; } }
 		/// <summary>
 		/// Event Object for logging queryies that Insert,delete or update
 		/// </summary>

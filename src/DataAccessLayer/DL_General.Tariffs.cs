@@ -1,0 +1,94 @@
+using System;
+using System.Data;
+using CommonLayer;
+
+namespace DataAccessLayer
+{
+    /// <summary>
+    /// Tariffs: rules, prices and durations.
+    /// </summary>
+    public partial class DL_General
+    {
+        /// <summary>
+        /// The tariff with its tables RollPrice and RollDuration.
+        /// </summary>
+        public DataSet GetRoll(SqlParamStruct[] p)
+        {
+            var ds = Run("sp_GetRoll", CommandType.StoredProcedure, p);
+            ds.Tables[0].TableName = "Roll";
+            ds.Tables[1].TableName = "RollPrice";
+            ds.Tables[2].TableName = "RollDuration";
+            return ds;
+        }
+
+        public bool Insert_Edit_Delete_Roll(SqlParamStruct[] p, string type, ref int code)
+        {
+            return InsertEditDelete("Roll", p, type, ref code);
+        }
+
+        public bool Insert_Edit_Delete_RollDiuration(SqlParamStruct[] p, string type, ref int code)
+        {
+            return InsertEditDelete("RollDiuration", p, type, ref code);
+        }
+
+        public int Roll_Kind(int rollId) { return Convert.ToInt32(Scalar("sp_Roll_Kind", P("@RollId", rollId))); }
+        public int Roll_Topmin(int rollId) { return Convert.ToInt32(Scalar("sp_Roll_Topmin", P("@RollId", rollId))); }
+        public int Roll_Lessmin(int rollId) { return Convert.ToInt32(Scalar("sp_Roll_Lessmin", P("@RollId", rollId))); }
+        public int Roll_Raiegan(int rollId) { return Convert.ToInt32(Scalar("sp_Roll_Raiegan", P("@RollId", rollId))); }
+
+        public string SelectRollCode(SqlParamStruct[] p)
+        {
+            return (Scalar("sp_SelectRollCode", p) ?? "").ToString();
+        }
+
+        public DataTable Check_roll_hasprice(SqlParamStruct[] p) { return TableOrNull("sp_Check_roll_hasprice", p); }
+        public bool Select_RollIOinfo(SqlParamStruct[] p) { return TableOrNull("sp_SelectRollIOinfo", p) != null; }
+        public bool Select_RollKartDateRoll(SqlParamStruct[] p) { return TableOrNull("sp_SelectRollKartDateRoll", p) != null; }
+        public bool Check_RollDetailUsage(SqlParamStruct[] p) { return TableOrNull("sp_Check_RollDetailUsage", p) != null; }
+
+        public DataTable Check_Price_CarKind(int rollId, int carKindId)
+        {
+            return Table("sp_Check_Price_CarKind", P("@RollId", rollId, "@CarkindId", carKindId));
+        }
+
+        public DataTable Check_Price_CarKind_Edit(int rollId, int carKindId, int code)
+        {
+            return Table("sp_Check_Price_CarKind_Edit", P("@RollId", rollId, "@CarkindId", carKindId, "@Code", code));
+        }
+
+        public DataTable Check_Diuration_KarKind(int rollId, int carKindId)
+        {
+            return Table("sp_Check_Diuration_KarKind", P("@RollId", rollId, "@CarkindId", carKindId));
+        }
+
+        public DataTable Check_Diuration_KarKindEdit(int rollId, int carKindId, int code)
+        {
+            return Table("sp_Check_Diuration_KarKindEdit", P("@RollId", rollId, "@CarkindId", carKindId, "@Code", code));
+        }
+
+        public DataTable Check_Roll4kind_pric(int rollId, int carKindId)
+        {
+            return Table("sp_Check_Roll4kind_pric", P("@RollId", rollId, "@CarkindId", carKindId));
+        }
+
+        public DataTable Check_Roll4kind_Diu(int rollId, int carKindId)
+        {
+            return Table("sp_Check_Roll4kind_Diu", P("@RollId", rollId, "@CarkindId", carKindId));
+        }
+
+        public DataTable Roll_Price_Cal(int rollId, int carKindId)
+        {
+            return Table("sp_Roll_Price_Cal", P("@RollId", rollId, "@CarkindId", carKindId));
+        }
+
+        public DataTable Roll_HourMax_input(int rollId, int carKindId)
+        {
+            return Table("sp_Roll_HourMax_input", P("@RollId", rollId, "@CarkindId", carKindId));
+        }
+
+        public DataTable Roll_Diuration_Cal(int rollId, int carKindId)
+        {
+            return Table("sp_Roll_Diuration_Cal", P("@RollId", rollId, "@CarkindId", carKindId));
+        }
+    }
+}

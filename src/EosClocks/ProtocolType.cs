@@ -1,0 +1,7 @@
+namespace EosClocks
+{
+    /// <summary>
+    /// The protocol a clock speaks; stored as its int code.
+    /// </summary>
+    public enum ProtocolType { }
+}

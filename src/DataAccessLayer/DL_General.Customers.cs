@@ -9,9 +9,14 @@ namespace DataAccessLayer
     /// </summary>
     public partial class DL_General
     {
+        /// <summary>
+        /// The nine-field form (Insert_Update_Delete_Customer sends five) inserts and updates
+        /// through sp_InsertCustomerFull / sp_UpdateCustomerFull; both delete through sp_DeleteCustomer.
+        /// </summary>
         public bool Insert_Edit_Delete_Customer(SqlParamStruct[] p, string type, ref int code)
         {
-            return InsertEditDelete("Customer", p, type, ref code);
+            bool full = p.Length == 9 && type.ToLower().Trim() != "delete";
+            return InsertEditDelete(full ? "CustomerFull" : "Customer", p, type, ref code);
         }
 
         public DataTable Check_NameCust_key(SqlParamStruct[] p) { return TableOrNull("sp_Check_NameCust_key", p); }

@@ -33,7 +33,7 @@ namespace DataAccessLayer
         public int SelectCameraId(SqlParamStruct[] p) { return System.Convert.ToInt32(Scalar("sp_SelectCameraId", p)); }
         public string SelectCameraName(SqlParamStruct[] p) { return (Scalar("sp_SelectCameraName", p) ?? "").ToString(); }
         public int SelectCameraClock(SqlParamStruct[] p) { return System.Convert.ToInt32(Scalar("sp_SelectCameraClock", p)); }
-        public bool DeleteCameraClockByClockTrtId(SqlParamStruct[] p) { return sp_ExecuteSqlNonQuery("sp_DeleteCameraClockByClockTrtId", p); }
+        public bool DeleteCameraClockByClockTrtId(SqlParamStruct[] p) { return sp_ExecuteSqlNonQuery("sp_DeleteCameraClockByCamera", p); }
         public bool Delete_CameraClock(SqlParamStruct[] p) { return sp_ExecuteSqlNonQuery("sp_Delete_CameraClock", p); }
 
         public bool Delete_Gate(SqlParamStruct[] p) { return sp_ExecuteSqlNonQuery("sp_DeleteGate", p); }

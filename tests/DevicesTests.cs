@@ -96,15 +96,20 @@ public class DevicesTests
         Assert.True(fl.UpdateClockTrt(t));
         Assert.True(fl.UpdateClockTrtRecognitionType(a, 3, 4));
         Assert.Equal((3, 4), (fl.SelectRecognitionType(a), fl.SelectRecognitionTypeNonMember(a)));
-        Assert.Equal(("gate A", b), (Row(fl.Display_ClockTRT(), a)["TRTName"].ToString(), (int)Row(fl.Display_ClockTRT(), a)["DualID"]));
+        var row = Row(fl.Display_ClockTRT(), a);
+        Assert.Equal(("gate A", b), (row["TRTName"].ToString(), (int)row["DualID"]));
 
         Assert.True(fl.Complete_Dual2OnceEdit(a, b));
         var dt = fl.Display_ClockTRT();
         Assert.Null(Row(dt, b));
         Assert.Equal(0, (int)Row(dt, a)["DualID"]);
 
+        int cam = new Random().Next(1000000, int.MaxValue);
+        fl.InsertCameraClock(cam, c);
         Assert.True(fl.Complete_Once2DualEdit(clock.Id, c, a));
         Assert.Null(Row(fl.Display_ClockTRT(), c));
+        Assert.Equal(a, fl.SelectCameraClock(cam));
+        fl.Delete_CameraClock(clock.Id);
         Assert.True(fl.Delete_ClockTRT(clock.Id, 1));
         Assert.Null(Row(fl.Display_ClockTRT(), a));
         fl.Delete_ClockBase(clock.Id);

@@ -14,11 +14,10 @@ namespace FacadeLayer
     {
         private long myUserId = 0;
         /// <summary>
-        /// Shared by every static member below. Only the constructor, UpdateLogin and
-        /// SetCodedPassword assign it, so one of them must run before the other calls or they
-        /// dereference null.
+        /// Shared by every static member below. The constructor, UpdateLogin and
+        /// SetCodedPassword replace it with a new instance.
         /// </summary>
-        private static DL_Security dlSec;
+        private static DL_Security dlSec = new DL_Security();
 
         public FL_EOSSecurity()
         {

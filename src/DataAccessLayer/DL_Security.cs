@@ -56,35 +56,42 @@ namespace DataAccessLayer
                 "@Password", SetPasswordCode(account.Password.Trim()), "@GroupId", account.GroupId));
         }
 
+        /// <summary>
+        /// Saves the username, the group and, when given, the password.
+        /// </summary>
         public bool UpdateUserAccount(CL_UserAccount account)
         {
             return dl.sp_ExecuteSqlNonQuery("sp_UpdateUserAccount", DL_General.P("@Id", account.Id,
-                "@Username", account.Username, "@GroupId", account.GroupId));
+                "@Username", account.Username, "@GroupId", account.GroupId,
+                "@Password", string.IsNullOrEmpty(account.Password) ? null : SetPasswordCode(account.Password.Trim())));
         }
 
         public bool DeleteUser(long id) { return dl.sp_ExecuteSqlNonQuery("sp_DeleteUser", DL_General.P("@Id", id)); }
         public DataTable GetListCity() { return dl.Table("sp_GetListCity"); }
         public DataTable GetListGroup() { return dl.Table("sp_GetListGroup"); }
-        public DataTable GetOnlyGroup() { return dl.Table("sp_GetOnlyGroup"); }
-        public DataTable GetOnlyListUser() { return dl.Table("sp_GetOnlyListUser"); }
+        public DataTable GetOnlyGroup() { return dl.Table("sp_GetListGroup"); }
+        public DataTable GetOnlyListUser() { return dl.Table("sp_GetListUser"); }
         public DataTable GetListGroupUser() { return dl.Table("sp_GetListGroupUser"); }
         public bool AddGroup(CL_UserGroup group) { return dl.sp_ExecuteSqlNonQuery("sp_AddGroup", DL_General.P("@Name", group.Name)); }
         public bool UpdateGroup(CL_UserGroup group) { return dl.sp_ExecuteSqlNonQuery("sp_UpdateGroup", DL_General.P("@Id", group.Id, "@Name", group.Name)); }
         public bool DeleteGroup(long id) { return dl.DeleteGroup((int)id); }
-        public DataTable GetPermissionUser(long id) { return dl.Table("sp_GetPermissionUser", DL_General.P("@Id", id)); }
-        public DataTable GetPermissionGroup(long id) { return dl.Table("sp_GetPermissionGroup", DL_General.P("@Id", id)); }
+        public DataTable GetPermissionUser(long id) { return dl.Table("sp_GetPermission", DL_General.P("@IsGroup", false, "@Id", id)); }
+        public DataTable GetPermissionGroup(long id) { return dl.Table("sp_GetPermission", DL_General.P("@IsGroup", true, "@Id", id)); }
+        public bool UpdatePermissionUser(DataTable dt) { return UpdatePermission(dt); }
+        public bool UpdatePermissionGroup(DataTable dt) { return UpdatePermission(dt); }
 
-        public bool UpdatePermissionUser(DataTable dt)
+        /// <summary>
+        /// Saves the Allowed column of every row of a table that GetPermissionUser/Group gave.
+        /// </summary>
+        private bool UpdatePermission(DataTable dt)
         {
-            throw new NotImplementedException();
+            foreach (DataRow row in dt.Select())
+                dl.sp_ExecuteSqlNonQuery("sp_UpdatePermission", DL_General.P("@IsGroup", row["IsGroup"],
+                    "@OwnerId", row["OwnerId"], "@MethodId", row["MethodId"], "@Allowed", row["Allowed"]));
+            return true;
         }
 
-        public bool UpdatePermissionGroup(DataTable dt)
-        {
-            throw new NotImplementedException();
-        }
-
-        public DataTable GetListUserForAccessCustomer() { return dl.Table("sp_GetListUserForAccessCustomer"); }
+        public DataTable GetListUserForAccessCustomer() { return dl.Table("sp_GetListUser"); }
         public DataTable GetListUserAccessPerson(long customerCode) { return dl.Table("sp_GetListUserAccessPerson", DL_General.P("@CustomerCode", customerCode)); }
 
         public void SetAccessUserBeCustomer(DataRow[] rows, long customerCode)

@@ -574,9 +574,44 @@ namespace FacadeLayer
         {
             try
             {
-                // Always returns true, whatever RlP and type hold, and RollPriceCode is left
-                // unchanged.
-                return true;
+                SqlParamStruct[] spStruct = this.sqlPar.GetInstance(9);
+                spStruct[0].Name = "@Code";
+                spStruct[0].Value = RlP.Code;
+                spStruct[0].Type = SqlDbType.Int;
+
+                spStruct[1].Name = "@RollId";
+                spStruct[1].Value = RlP.RollId;
+                spStruct[1].Type = SqlDbType.Int;
+
+                spStruct[2].Name = "@CarkindId";
+                spStruct[2].Value = RlP.CarkindId;
+                spStruct[2].Type = SqlDbType.Int;
+
+                spStruct[3].Name = "@FirstPrice";
+                spStruct[3].Value = RlP.FirstPrice;
+                spStruct[3].Type = SqlDbType.Int;
+
+                spStruct[4].Name = "@FromTime";
+                spStruct[4].Value = RlP.FromTime;
+                spStruct[4].Type = SqlDbType.Char;
+
+                spStruct[5].Name = "@HourePrice";
+                spStruct[5].Value = RlP.HourePrice;
+                spStruct[5].Type = SqlDbType.Int;
+
+                spStruct[6].Name = "@InputPrice";
+                spStruct[6].Value = RlP.InputPrice;
+                spStruct[6].Type = SqlDbType.Int;
+
+                spStruct[7].Name = "@ToTime";
+                spStruct[7].Value = RlP.ToTime;
+                spStruct[7].Type = SqlDbType.Char;
+
+                spStruct[8].Name = "@DisTime";
+                spStruct[8].Value = RlP.DisTime;
+                spStruct[8].Type = SqlDbType.Int;
+
+                return dlG.Insert_Edit_Delete_RollPrice(spStruct, type, ref RollPriceCode);
             }
             catch { return false; }
         }

@@ -28,7 +28,21 @@ namespace DataAccessLayer
 
         public bool Insert_Edit_Delete_RollDiuration(SqlParamStruct[] p, string type, ref int code)
         {
-            return InsertEditDelete("RollDiuration", p, type, ref code);
+            return InsertEditDeleteDetail("RollDiuration", p, type, ref code);
+        }
+
+        public bool Insert_Edit_Delete_RollPrice(SqlParamStruct[] p, string type, ref int code)
+        {
+            return InsertEditDeleteDetail("RollPrice", p, type, ref code);
+        }
+
+        /// <summary>
+        /// As InsertEditDelete, but delete sends every parameter: the delete procedures of price and
+        /// duration rows also serve UpdateDataSet, which sends them all.
+        /// </summary>
+        private bool InsertEditDeleteDetail(string name, SqlParamStruct[] p, string type, ref int code)
+        {
+            return type.ToLower().Trim() == "delete" ? sp_ExecuteSqlNonQuery("sp_Delete" + name, p) : InsertEditDelete(name, p, type, ref code);
         }
 
         public int Roll_Kind(int rollId) { return Convert.ToInt32(Scalar("sp_Roll_Kind", P("@RollId", rollId))); }
@@ -46,49 +60,36 @@ namespace DataAccessLayer
         public bool Select_RollKartDateRoll(SqlParamStruct[] p) { return TableOrNull("sp_SelectRollKartDateRoll", p) != null; }
         public bool Check_RollDetailUsage(SqlParamStruct[] p) { return TableOrNull("sp_Check_RollDetailUsage", p) != null; }
 
+        /// <summary>
+        /// The price rows of the tariff for the car kind, in time order.
+        /// </summary>
         public DataTable Check_Price_CarKind(int rollId, int carKindId)
         {
-            return Table("sp_Check_Price_CarKind", P("@RollId", rollId, "@CarkindId", carKindId));
+            return Table("sp_RollPrice_ForKind", P("@RollId", rollId, "@CarkindId", carKindId));
         }
 
         public DataTable Check_Price_CarKind_Edit(int rollId, int carKindId, int code)
         {
-            return Table("sp_Check_Price_CarKind_Edit", P("@RollId", rollId, "@CarkindId", carKindId, "@Code", code));
+            return Table("sp_RollPrice_ForKindEdit", P("@RollId", rollId, "@CarkindId", carKindId, "@Code", code));
         }
 
+        /// <summary>
+        /// The duration rows of the tariff for the car kind.
+        /// </summary>
         public DataTable Check_Diuration_KarKind(int rollId, int carKindId)
         {
-            return Table("sp_Check_Diuration_KarKind", P("@RollId", rollId, "@CarkindId", carKindId));
+            return Table("sp_RollDuration_ForKind", P("@RollId", rollId, "@CarkindId", carKindId));
         }
 
         public DataTable Check_Diuration_KarKindEdit(int rollId, int carKindId, int code)
         {
-            return Table("sp_Check_Diuration_KarKindEdit", P("@RollId", rollId, "@CarkindId", carKindId, "@Code", code));
+            return Table("sp_RollDuration_ForKindEdit", P("@RollId", rollId, "@CarkindId", carKindId, "@Code", code));
         }
 
-        public DataTable Check_Roll4kind_pric(int rollId, int carKindId)
-        {
-            return Table("sp_Check_Roll4kind_pric", P("@RollId", rollId, "@CarkindId", carKindId));
-        }
-
-        public DataTable Check_Roll4kind_Diu(int rollId, int carKindId)
-        {
-            return Table("sp_Check_Roll4kind_Diu", P("@RollId", rollId, "@CarkindId", carKindId));
-        }
-
-        public DataTable Roll_Price_Cal(int rollId, int carKindId)
-        {
-            return Table("sp_Roll_Price_Cal", P("@RollId", rollId, "@CarkindId", carKindId));
-        }
-
-        public DataTable Roll_HourMax_input(int rollId, int carKindId)
-        {
-            return Table("sp_Roll_HourMax_input", P("@RollId", rollId, "@CarkindId", carKindId));
-        }
-
-        public DataTable Roll_Diuration_Cal(int rollId, int carKindId)
-        {
-            return Table("sp_Roll_Diuration_Cal", P("@RollId", rollId, "@CarkindId", carKindId));
-        }
+        public DataTable Check_Roll4kind_pric(int rollId, int carKindId) { return Check_Price_CarKind(rollId, carKindId); }
+        public DataTable Check_Roll4kind_Diu(int rollId, int carKindId) { return Check_Diuration_KarKind(rollId, carKindId); }
+        public DataTable Roll_Price_Cal(int rollId, int carKindId) { return Check_Price_CarKind(rollId, carKindId); }
+        public DataTable Roll_HourMax_input(int rollId, int carKindId) { return Check_Price_CarKind(rollId, carKindId); }
+        public DataTable Roll_Diuration_Cal(int rollId, int carKindId) { return Check_Diuration_KarKind(rollId, carKindId); }
     }
 }

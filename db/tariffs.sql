@@ -75,24 +75,10 @@ BEGIN
     SELECT * FROM tbl_rollduration d WHERE d.RollId = Code ORDER BY d.CarKindId;
 END //
 
-CREATE OR REPLACE PROCEDURE sp_Roll_Kind(RollId INT)
+-- The figures of a rule: kind (fixed or not), longest and shortest stay, grace time.
+CREATE OR REPLACE PROCEDURE sp_RollFigures(RollId INT)
 BEGIN
-    SELECT r.Kind FROM tbl_roll r WHERE r.Code = RollId;
-END //
-
-CREATE OR REPLACE PROCEDURE sp_Roll_Topmin(RollId INT)
-BEGIN
-    SELECT r.TopPrice FROM tbl_roll r WHERE r.Code = RollId;
-END //
-
-CREATE OR REPLACE PROCEDURE sp_Roll_Lessmin(RollId INT)
-BEGIN
-    SELECT r.LessPrice FROM tbl_roll r WHERE r.Code = RollId;
-END //
-
-CREATE OR REPLACE PROCEDURE sp_Roll_Raiegan(RollId INT)
-BEGIN
-    SELECT r.Raiegan FROM tbl_roll r WHERE r.Code = RollId;
+    SELECT r.Kind, r.TopPrice, r.LessPrice, r.Raiegan FROM tbl_roll r WHERE r.Code = RollId;
 END //
 
 CREATE OR REPLACE PROCEDURE sp_SelectRollCode(ShortcutKey VARCHAR(20))

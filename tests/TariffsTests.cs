@@ -1,8 +1,14 @@
 using System;
 using System.Data;
 using System.Linq;
+using CommonLayer.Classes;
+using CommonLayer.Classes.Car;
+using CommonLayer.Classes.Customer;
+using CommonLayer.Classes.Kart;
 using CommonLayer.Classes.Roll;
+using CommonLayer.Variables;
 using FacadeLayer;
+using MySqlConnector;
 using Xunit;
 
 public class TariffsTests
@@ -42,6 +48,27 @@ public class TariffsTests
         return dt.Rows.Cast<DataRow>().Select(r => (int)r["Code"]).ToArray();
     }
 
+    /// <summary>
+    /// The first cell of SQL text run on the test database, for what no facade call reads.
+    /// </summary>
+    private static int SqlInt(string text, string name, object value)
+    {
+        using (var cn = new MySqlConnection(CL_Variable.ConnectionString))
+        using (var cmd = new MySqlCommand(text, cn))
+        {
+            cmd.Parameters.AddWithValue(name, value);
+            cn.Open();
+            return Convert.ToInt32(cmd.ExecuteScalar());
+        }
+    }
+
+    private int NewCarKind()
+    {
+        string name = "K" + Unique();
+        Assert.True(fl.InsertCarKind(name));
+        return SqlInt("SELECT MAX(Code) FROM tbl_carkind WHERE Name = @n", "@n", name);
+    }
+
     [Fact]
     public void RuleIsSavedReadFoundByItsKeyAndDeletedWithItsRows()
     {
@@ -68,8 +95,6 @@ public class TariffsTests
         AddPrice(code, 1, "00:00", "23:59", 50);
         AddDuration(code, 1, 100);
         Assert.False(fl.Check_roll_hasprice(code));
-        Assert.False(fl.Select_RollFromIOINFO(code));
-        Assert.False(fl.Select_RollFromKartDateRoll(code));
 
         Assert.True(fl.Insert_Update_Delete_Roll(roll, "delete", ref code));
         DataSet ds = fl.GetRoll(code);
@@ -171,5 +196,40 @@ public class TariffsTests
         Assert.Equal(7000, fl.Roll_Diutarion_Cal(roll, 2).Rows[0]["MounthPrice"]);
         Assert.True(fl.Insert_Update_Delete_RollDiuration(duration, "delete", ref truck));
         Assert.False(fl.check_roll4kind_Diuration(roll, 2));
+    }
+
+    [Fact]
+    public void CarKindsOfARuleAndOfACustomersRulesAndWhatUsesTheRule()
+    {
+        int roll = NewRoll(), priced = NewCarKind(), subscribed = NewCarKind(), other = NewCarKind();
+        AddPrice(roll, priced, "00:00", "23:59", 100);
+        AddDuration(roll, subscribed, 500);
+        AddDuration(NewRoll(), other, 500);
+        Assert.Equal(new[] { priced, subscribed }.OrderBy(k => k), Codes(fl.return_carkind_4Roll(roll)).OrderBy(k => k));
+
+        int customer = 0, car = 0, subscription = 0;
+        Assert.True(fl.Insert_Update_Delete_Customer(new Customer { PresonName = "C" + Unique() }, "insert", ref customer));
+        Assert.True(fl.Insert_Update_Delete_CarPrInfo(new CarPrInfo { PelakNo = Unique(), CustomerId = customer, CarKindId = other, Enabled = true }, "insert", ref car));
+        Assert.False(fl.Select_RollFromKartDateRoll(roll));
+        var kdr = new KartDateRoll { KartId = Unique().Substring(0, 8), Begindate = "1403/01/01", EndDate = "1403/12/29", CustomerId = customer, RollId = roll, Enabled = true };
+        Assert.True(fl.Insert_Update_Delete_KartDateRoll(kdr, "insert", ref subscription));
+        Assert.True(fl.Select_RollFromKartDateRoll(roll));
+        Assert.Equal(new[] { priced, subscribed }.OrderBy(k => k), Codes(fl.return_carkind_Roll(customer)).OrderBy(k => k));
+
+        Assert.False(fl.Check_RollDetailUsage(roll, subscribed));
+        fl.update_carkind_customer(customer, subscribed);
+        Assert.Equal(subscribed, SqlInt("SELECT CarKindId FROM tbl_customer WHERE Code = @c", "@c", customer));
+        Assert.Equal(subscribed, fl.Display_carperinfo_4customer(customer).Rows[0]["CarkindId"]);
+        Assert.True(fl.Check_RollDetailUsage(roll, subscribed));
+
+        // A visitor's car of the priced kind enters under the rule.
+        int visitor = 0, entry = 0;
+        Assert.True(fl.Insert_Update_Delete_CarPrInfo(new CarPrInfo { PelakNo = Unique(), CarKindId = priced, Enabled = true }, "insert", ref visitor));
+        Assert.False(fl.Select_RollFromIOINFO(roll));
+        Assert.False(fl.Check_RollDetailUsage(roll, priced));
+        var io = new IOInfo { EnterDate = "1403/05/01", EnterTime = "08:30", CarPrInfoId = visitor, RollId = roll };
+        Assert.True(fl.Insert_Update_Delete_IoInfoIn(io, "insert", ref entry));
+        Assert.True(fl.Select_RollFromIOINFO(roll));
+        Assert.True(fl.Check_RollDetailUsage(roll, priced));
     }
 }

@@ -45,10 +45,19 @@ namespace DataAccessLayer
             return type.ToLower().Trim() == "delete" ? sp_ExecuteSqlNonQuery("sp_Delete" + name, p) : InsertEditDelete(name, p, type, ref code);
         }
 
-        public int Roll_Kind(int rollId) { return Convert.ToInt32(Scalar("sp_Roll_Kind", P("@RollId", rollId))); }
-        public int Roll_Topmin(int rollId) { return Convert.ToInt32(Scalar("sp_Roll_Topmin", P("@RollId", rollId))); }
-        public int Roll_Lessmin(int rollId) { return Convert.ToInt32(Scalar("sp_Roll_Lessmin", P("@RollId", rollId))); }
-        public int Roll_Raiegan(int rollId) { return Convert.ToInt32(Scalar("sp_Roll_Raiegan", P("@RollId", rollId))); }
+        /// <summary>
+        /// One figure of the tariff (Kind, TopPrice, LessPrice, Raiegan); 0 when there is no such tariff.
+        /// </summary>
+        private int RollFigure(int rollId, string column)
+        {
+            var dt = TableOrNull("sp_RollFigures", P("@RollId", rollId));
+            return dt == null ? 0 : Convert.ToInt32(dt.Rows[0][column]);
+        }
+
+        public int Roll_Kind(int rollId) { return RollFigure(rollId, "Kind"); }
+        public int Roll_Topmin(int rollId) { return RollFigure(rollId, "TopPrice"); }
+        public int Roll_Lessmin(int rollId) { return RollFigure(rollId, "LessPrice"); }
+        public int Roll_Raiegan(int rollId) { return RollFigure(rollId, "Raiegan"); }
 
         public string SelectRollCode(SqlParamStruct[] p)
         {

@@ -28,13 +28,36 @@ namespace DataAccessLayer
 
         public bool Insert_Edit_Delete_RollDiuration(SqlParamStruct[] p, string type, ref int code)
         {
-            return InsertEditDelete("RollDiuration", p, type, ref code);
+            return InsertEditDeleteDetail("RollDiuration", p, type, ref code);
         }
 
-        public int Roll_Kind(int rollId) { return Convert.ToInt32(Scalar("sp_Roll_Kind", P("@RollId", rollId))); }
-        public int Roll_Topmin(int rollId) { return Convert.ToInt32(Scalar("sp_Roll_Topmin", P("@RollId", rollId))); }
-        public int Roll_Lessmin(int rollId) { return Convert.ToInt32(Scalar("sp_Roll_Lessmin", P("@RollId", rollId))); }
-        public int Roll_Raiegan(int rollId) { return Convert.ToInt32(Scalar("sp_Roll_Raiegan", P("@RollId", rollId))); }
+        public bool Insert_Edit_Delete_RollPrice(SqlParamStruct[] p, string type, ref int code)
+        {
+            return InsertEditDeleteDetail("RollPrice", p, type, ref code);
+        }
+
+        /// <summary>
+        /// As InsertEditDelete, but delete sends every parameter: the delete procedures of price and
+        /// duration rows also serve UpdateDataSet, which sends them all.
+        /// </summary>
+        private bool InsertEditDeleteDetail(string name, SqlParamStruct[] p, string type, ref int code)
+        {
+            return type.ToLower().Trim() == "delete" ? sp_ExecuteSqlNonQuery("sp_Delete" + name, p) : InsertEditDelete(name, p, type, ref code);
+        }
+
+        /// <summary>
+        /// One figure of the tariff (Kind, TopPrice, LessPrice, Raiegan); 0 when there is no such tariff.
+        /// </summary>
+        private int RollFigure(int rollId, string column)
+        {
+            var dt = TableOrNull("sp_RollFigures", P("@RollId", rollId));
+            return dt == null ? 0 : Convert.ToInt32(dt.Rows[0][column]);
+        }
+
+        public int Roll_Kind(int rollId) { return RollFigure(rollId, "Kind"); }
+        public int Roll_Topmin(int rollId) { return RollFigure(rollId, "TopPrice"); }
+        public int Roll_Lessmin(int rollId) { return RollFigure(rollId, "LessPrice"); }
+        public int Roll_Raiegan(int rollId) { return RollFigure(rollId, "Raiegan"); }
 
         public string SelectRollCode(SqlParamStruct[] p)
         {
@@ -46,49 +69,36 @@ namespace DataAccessLayer
         public bool Select_RollKartDateRoll(SqlParamStruct[] p) { return TableOrNull("sp_SelectRollKartDateRoll", p) != null; }
         public bool Check_RollDetailUsage(SqlParamStruct[] p) { return TableOrNull("sp_Check_RollDetailUsage", p) != null; }
 
+        /// <summary>
+        /// The price rows of the tariff for the car kind, in time order.
+        /// </summary>
         public DataTable Check_Price_CarKind(int rollId, int carKindId)
         {
-            return Table("sp_Check_Price_CarKind", P("@RollId", rollId, "@CarkindId", carKindId));
+            return Table("sp_RollPrice_ForKind", P("@RollId", rollId, "@CarkindId", carKindId));
         }
 
         public DataTable Check_Price_CarKind_Edit(int rollId, int carKindId, int code)
         {
-            return Table("sp_Check_Price_CarKind_Edit", P("@RollId", rollId, "@CarkindId", carKindId, "@Code", code));
+            return Table("sp_RollPrice_ForKindEdit", P("@RollId", rollId, "@CarkindId", carKindId, "@Code", code));
         }
 
+        /// <summary>
+        /// The duration rows of the tariff for the car kind.
+        /// </summary>
         public DataTable Check_Diuration_KarKind(int rollId, int carKindId)
         {
-            return Table("sp_Check_Diuration_KarKind", P("@RollId", rollId, "@CarkindId", carKindId));
+            return Table("sp_RollDuration_ForKind", P("@RollId", rollId, "@CarkindId", carKindId));
         }
 
         public DataTable Check_Diuration_KarKindEdit(int rollId, int carKindId, int code)
         {
-            return Table("sp_Check_Diuration_KarKindEdit", P("@RollId", rollId, "@CarkindId", carKindId, "@Code", code));
+            return Table("sp_RollDuration_ForKindEdit", P("@RollId", rollId, "@CarkindId", carKindId, "@Code", code));
         }
 
-        public DataTable Check_Roll4kind_pric(int rollId, int carKindId)
-        {
-            return Table("sp_Check_Roll4kind_pric", P("@RollId", rollId, "@CarkindId", carKindId));
-        }
-
-        public DataTable Check_Roll4kind_Diu(int rollId, int carKindId)
-        {
-            return Table("sp_Check_Roll4kind_Diu", P("@RollId", rollId, "@CarkindId", carKindId));
-        }
-
-        public DataTable Roll_Price_Cal(int rollId, int carKindId)
-        {
-            return Table("sp_Roll_Price_Cal", P("@RollId", rollId, "@CarkindId", carKindId));
-        }
-
-        public DataTable Roll_HourMax_input(int rollId, int carKindId)
-        {
-            return Table("sp_Roll_HourMax_input", P("@RollId", rollId, "@CarkindId", carKindId));
-        }
-
-        public DataTable Roll_Diuration_Cal(int rollId, int carKindId)
-        {
-            return Table("sp_Roll_Diuration_Cal", P("@RollId", rollId, "@CarkindId", carKindId));
-        }
+        public DataTable Check_Roll4kind_pric(int rollId, int carKindId) { return Check_Price_CarKind(rollId, carKindId); }
+        public DataTable Check_Roll4kind_Diu(int rollId, int carKindId) { return Check_Diuration_KarKind(rollId, carKindId); }
+        public DataTable Roll_Price_Cal(int rollId, int carKindId) { return Check_Price_CarKind(rollId, carKindId); }
+        public DataTable Roll_HourMax_input(int rollId, int carKindId) { return Check_Price_CarKind(rollId, carKindId); }
+        public DataTable Roll_Diuration_Cal(int rollId, int carKindId) { return Check_Diuration_KarKind(rollId, carKindId); }
     }
 }

@@ -1429,7 +1429,7 @@ namespace FacadeLayer
             {
 
 
-                SqlParamStruct[] SqlPar = sqlPar.GetInstance(7);
+                SqlParamStruct[] SqlPar = sqlPar.GetInstance(8);
 
 
                 SqlPar[0].Name = "@TimeIn";

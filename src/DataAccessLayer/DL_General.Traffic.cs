@@ -17,7 +17,7 @@ namespace DataAccessLayer
 
         public bool Insert_Edit_Delete_IoInfo1(SqlParamStruct[] p, string type, ref int code)
         {
-            return InsertEditDelete("IoInfo1", p, type, ref code);
+            return InsertEditDelete(type.ToLower().Trim() == "delete" ? "IoInfo" : "IoInfo1", p, type, ref code);
         }
 
         public int check_IOInthisTime(SqlParamStruct[] p) { return Convert.ToInt32(Scalar("sp_check_IOInthisTime", p)); }
@@ -33,12 +33,12 @@ namespace DataAccessLayer
         public DataTable GetCardExitInfo(string cardNo, string date, string time) { return Table("sp_GetCardExitInfo", P("@KartId", cardNo, "@Date", date, "@Time", time)); }
         public int GetIOInfoCode(string cardNo, string date, string time) { return Convert.ToInt32(Scalar("sp_GetIOInfoCode", P("@KartId", cardNo, "@Date", date, "@Time", time))); }
         public DataTable IoinfoOut_kartno(string kartNo, string plate) { return Table("sp_IoinfoOut_kartno", P("@KartId", kartNo, "@Plate", plate)); }
-        public DataTable IoinfoOut_kartnoNoPlate(string kartNo) { return Table("sp_IoinfoOut_kartnoNoPlate", P("@KartId", kartNo)); }
+        public DataTable IoinfoOut_kartnoNoPlate(string kartNo) { return Table("sp_IoinfoOut_kartno", P("@KartId", kartNo, "@Plate", null)); }
         public int check_OutKind(int trt) { return Convert.ToInt32(Scalar("sp_check_OutKind", P("@trt", trt))); }
         public bool Update_Ioinfo_CarOut(SqlParamStruct[] p) { return sp_ExecuteSqlNonQuery("sp_Update_Ioinfo_CarOut", p); }
         public bool UPdate_exitCar(SqlParamStruct[] p) { return sp_ExecuteSqlNonQuery("sp_Update_exitCar", p); }
         public bool Update_Iorecord(SqlParamStruct[] p) { return sp_ExecuteSqlNonQuery("sp_Update_Iorecord", p); }
-        public bool Delete_IORecord(SqlParamStruct[] p) { return sp_ExecuteSqlNonQuery("sp_Delete_IORecord", p); }
+        public bool Delete_IORecord(SqlParamStruct[] p) { return sp_ExecuteSqlNonQuery("sp_DeleteIoInfo", p); }
         public DataTable ioinfo_changpelak(int carPrInfoId) { return Table("sp_ioinfo_changpelak", P("@CarPrInfoId", carPrInfoId)); }
     }
 }

@@ -145,6 +145,11 @@ BEGIN
     WHERE u.Id = UserId AND p.Allowed;
 END //
 
+CREATE OR REPLACE PROCEDURE sp_DeleteAccessCustomer(CustomerCode INT)
+BEGIN
+    DELETE a FROM tbl_useraccesscustomer a WHERE a.CustomerCode = CustomerCode;
+END //
+
 CREATE OR REPLACE PROCEDURE sp_SetAccessUserBeCustomer(UserId INT, CustomerCode INT)
 BEGIN
     INSERT IGNORE INTO tbl_useraccesscustomer (UserId, CustomerCode) VALUES (UserId, CustomerCode);

@@ -179,11 +179,11 @@ BEGIN
     WHERE io.IsExit = 0 AND IFNULL(k.Reserved, 0) = 0;
 END //
 
--- The car of the card's customer, the default one first.
+-- The car of the customer of the card's current subscription (enabled, newest), the default one first.
 CREATE OR REPLACE PROCEDURE sp_File_CarPrinf(KartId VARCHAR(50))
 BEGIN
     SELECT cp.Code FROM tbl_kartdateroll kd JOIN tbl_carprinfo cp ON cp.CustomerId = kd.CustomerId
-    WHERE kd.KartId = KartId ORDER BY cp.`Default` DESC, kd.Enabled DESC, cp.Code LIMIT 1;
+    WHERE kd.KartId = KartId ORDER BY kd.Enabled DESC, kd.Code DESC, cp.`Default` DESC, cp.Code LIMIT 1;
 END //
 
 -- The card's records whose IsExit is i: with i = 0, its open entry.
@@ -196,7 +196,7 @@ END //
 CREATE OR REPLACE PROCEDURE sp_Check_Kart_OutByPlate(KartId VARCHAR(50), i INT)
 BEGIN
     SELECT io.* FROM tbl_ioinfo io JOIN tbl_carprinfo cp ON cp.Code = io.CarPrInfoId
-    WHERE cp.PelakNo = KartId AND io.IsExit = i ORDER BY io.Code DESC;
+    WHERE cp.NewPelakPattern = KartId AND io.IsExit = i ORDER BY io.Code DESC;
 END //
 
 -- The cars registered for the customer who holds the card.
@@ -231,7 +231,7 @@ END //
 CREATE OR REPLACE PROCEDURE sp_IoinfoOut_kartno(KartId VARCHAR(50), Plate VARCHAR(50))
 BEGIN
     SELECT io.*, cp.PelakNo FROM tbl_ioinfo io LEFT JOIN tbl_carprinfo cp ON cp.Code = io.CarPrInfoId
-    WHERE io.KartId = KartId AND io.IsExit = 0 AND (Plate IS NULL OR cp.PelakNo = Plate)
+    WHERE io.KartId = KartId AND io.IsExit = 0 AND (Plate IS NULL OR cp.NewPelakPattern = Plate)
     ORDER BY io.Code DESC;
 END //
 
@@ -288,7 +288,7 @@ END //
 CREATE OR REPLACE PROCEDURE sp_GetIOInfoByPlate(Plate VARCHAR(50))
 BEGIN
     SELECT io.* FROM tbl_ioinfo io JOIN tbl_carprinfo cp ON cp.Code = io.CarPrInfoId
-    WHERE cp.PelakNo = Plate ORDER BY io.Code DESC;
+    WHERE cp.NewPelakPattern = Plate ORDER BY io.Code DESC;
 END //
 
 CREATE OR REPLACE PROCEDURE sp_InsertGuest(InDate VARCHAR(20), InTime VARCHAR(20), Title VARCHAR(200))

@@ -813,13 +813,12 @@ namespace FacadeLayer
         {
             int ret = 0;
             DataTable dt = new DataTable();
-            // This reads "Code" from the first row only. Convert.ToInt16 throws OverflowException
-            // for values above 32767, and no exception is caught here. An empty non-null table
-            // also throws when row 0 is read.
+            // This reads "Code" from the first row only, and no exception is caught here. An
+            // empty non-null table throws when row 0 is read.
             dt = dlG.Check_Kart_Out(KartNo, i);
             if (dt == null)
                 ret = 0;
-            else ret = Convert.ToInt16(dt.Rows[0]["Code"].ToString());
+            else ret = Convert.ToInt32(dt.Rows[0]["Code"].ToString());
             return ret;
         }
         #endregion
@@ -1107,8 +1106,7 @@ namespace FacadeLayer
         public int FindInterForOut(string KartId)
         {
             int ret = 0;
-            // A null table or an empty first cell both give 0. Any other value goes through
-            // Convert.ToInt16, so values above 32767 throw.
+            // A null table or an empty first cell both give 0.
             DataTable dt = dlG.FindINterForOut(KartId);
             if (dt == null)
             {
@@ -1117,7 +1115,7 @@ namespace FacadeLayer
             else if (dt.Rows[0][0].ToString() == string.Empty)
                 ret = 0;
             else
-                ret = Convert.ToInt16(dt.Rows[0][0].ToString());
+                ret = Convert.ToInt32(dt.Rows[0][0].ToString());
             return ret;
         }
         public DataTable FindDateTimeInter(int IOCODE)

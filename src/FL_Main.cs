@@ -765,7 +765,7 @@ namespace FacadeLayer
 			clockTRT.ClockID = (int)row["ClockID"];
 			clockTRT.AllowedCarType = (CL_Enums.AllowedCarType)row["AllowedCarType"];
 			clockTRT.CostType = row["CostType"];
-			clockTRT.IsActive = (Boolean)row["IsActive"];
+			clockTRT.IsActive = (Boolean)row["IsActive1"];
 			clockTRT.TRTName = row["TRTname"].ToString();
 			clockTRT.TRT = (int)row["TRT"];
 			clockTRT.DualID = (int)row["DualID"];

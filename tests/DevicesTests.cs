@@ -2,6 +2,7 @@ using System;
 using System.Data;
 using System.IO.Ports;
 using System.Linq;
+using System.Net.NetworkInformation;
 using CommonLayer.Classes.Clock;
 using CommonLayer.Classes.Gate;
 using CommonLayer.Enums;
@@ -93,7 +94,9 @@ public class DevicesTests
         var t = clock.TRTs[0];
         t.TRTName = "gate A";
         t.DualID = b;
+        t.IsActive = false;
         Assert.True(fl.UpdateClockTrt(t));
+        Assert.False(fl.GetClockByID(clock.Id).TRTs.Single(x => x.ID == a).IsActive);
         Assert.True(fl.UpdateClockTrtRecognitionType(a, 3, 4));
         Assert.Equal((3, 4), (fl.SelectRecognitionType(a), fl.SelectRecognitionTypeNonMember(a)));
         var row = Row(fl.Display_ClockTRT(), a);
@@ -210,6 +213,7 @@ public class DevicesTests
     public void ActiveClocksOfThisComputerFoldDualLanesAndSkipOtherMacs()
     {
         var mac = CL_Variable.thisMAC;
+        Assert.Contains(NetworkInterface.GetAllNetworkInterfaces(), n => n.OperationalStatus == OperationalStatus.Up && n.GetPhysicalAddress().ToString() == mac);
         var clock = NewClock();
         int entry = NewLane(clock, 1), exit = NewLane(clock, 2, entry), other = NewLane(clock, 3);
         clock.TRTs[0].DualID = exit;

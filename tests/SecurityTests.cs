@@ -91,6 +91,8 @@ public class SecurityTests
         Assert.Equal(name, row["Username"]);
         Assert.Equal(group, row["GroupName"]);
         Assert.True(FL_Main.Login(Account(name, "second")));
+        // A database error (here a name another user has) reaches the caller as the EOS type.
+        Assert.Throws<EOS_Exception>(() => FL_Main.UpdateUserAccount(new CL_UserAccount { Id = id, Username = admin, GroupId = groupId }, NewFolder(), ""));
 
         Assert.True(FL_Main.DeleteUser(id));
         Assert.Empty(FL_Main.GetOnlyListUser().Select($"Id = {id}"));
@@ -115,6 +117,7 @@ public class SecurityTests
         var other = NewGroup(Unique("g"));
         Assert.True(new FL_Main().DeleteGroup((int)other));
         Assert.Empty(FL_Main.GetOnlyGroup().Select($"Id = {other}"));
+        Assert.Throws<EOS_Exception>(() => FL_Main.AddGroup(new CL_UserGroup { Name = null }));
     }
 
     [Fact]
@@ -148,7 +151,7 @@ public class SecurityTests
     }
 
     [Fact]
-    public void UsersGivenAccessToACustomerAreListedForIt()
+    public void UsersGivenAccessToACustomerAreTheOnesListedForIt()
     {
         var first = NewUser(Unique("u"), "pw");
         var second = NewUser(Unique("u"), "pw");
@@ -161,6 +164,9 @@ public class SecurityTests
         var ids = FL_EOSSecurity.GetListUserAccessPerson(customer).Rows.Cast<System.Data.DataRow>()
             .Select(r => Convert.ToInt64(r["Id"])).OrderBy(i => i);
         Assert.Equal(new[] { first, second }.OrderBy(i => i), ids);
+
+        FL_EOSSecurity.SetAccessUserBeCustomer(FL_EOSSecurity.GetListUserForAccessCustomer().Select($"Id = {second}"), customer);
+        Assert.Equal(second, Convert.ToInt64(Assert.Single(FL_EOSSecurity.GetListUserAccessPerson(customer).Rows.Cast<System.Data.DataRow>())["Id"]));
     }
 
     [Fact]

@@ -164,13 +164,17 @@ public class TariffsTests
         durations.Select("Code = " + goingDuration)[0].Delete();
         durations.Rows.Add(null, roll, 30, 180, 700, 3);
         Assert.True(fl.UpdateRollInfo(ds));
+        // The added row takes its new code, so a second save of the same DataSet updates it.
+        Assert.NotEqual(DBNull.Value, added["Code"]);
+        added["HourePrice"] = 80;
+        Assert.True(fl.UpdateRollInfo(ds));
 
         ds = fl.GetRoll(roll);
         prices = ds.Tables["RollPrice"];
         durations = ds.Tables["RollDuration"];
         Assert.Equal(2, prices.Rows.Count);
         Assert.Equal(150, prices.Select("Code = " + keptPrice)[0]["HourePrice"]);
-        Assert.Equal(70, prices.Select("CarkindId = 3")[0]["HourePrice"]);
+        Assert.Equal(80, prices.Select("CarkindId = 3")[0]["HourePrice"]);
         Assert.Equal(2, durations.Rows.Count);
         Assert.Equal(15, durations.Select("Code = " + keptDuration)[0]["DayPrice"]);
         Assert.Equal(700, durations.Select("CarKindId = 3")[0]["MounthPrice"]);

@@ -6,7 +6,9 @@ using CommonLayer.Classes.Car;
 using CommonLayer.Classes.Clock;
 using CommonLayer.Classes.Customer;
 using CommonLayer.Classes.Kart;
+using CommonLayer.Variables;
 using FacadeLayer;
+using MySqlConnector;
 using Xunit;
 
 public class TrafficTests
@@ -79,6 +81,13 @@ public class TrafficTests
     [Fact]
     public void ExitCompletesTheOpenEntry()
     {
+        // Record codes pass 32767 within a lot's first months.
+        using (var cn = new MySqlConnection(CL_Variable.ConnectionString))
+        using (var cmd = new MySqlCommand("ALTER TABLE tbl_ioinfo AUTO_INCREMENT = 40000", cn))
+        {
+            cn.Open();
+            cmd.ExecuteNonQuery();
+        }
         string card = NewCard();
         int code = Enter(Entry(card, 5));
         Assert.Equal(code, fl.Update_Kart_Out_setToOut(card, 0));
@@ -194,11 +203,16 @@ public class TrafficTests
     public void MemberCardFindsItsCarAndPlate()
     {
         string card = NewCard(), plate = NewCard();
-        int customer = 0, car = 0, kdr = 0;
-        Assert.True(fl.Insert_Update_Delete_Customer(new Customer { PresonName = "member", PersonFalimy = plate }, "insert", ref customer));
-        Assert.True(fl.Insert_Update_Delete_CarPrInfo(new CarPrInfo { PelakNo = plate, CustomerId = customer, Enabled = true, Default = true, ValidPlate = true }, "insert", ref car));
+        int oldHolder = 0, oldCar = 0, customer = 0, car = 0, subscription = 0;
         Assert.True(fl.Insert_Update_Delete_Kart(new Kart { Code = card, BeginDate = "1403/01/01", EndDate = "1403/12/29", Enabled = true, Reserved = true }, "insert"));
-        Assert.True(fl.Insert_Update_Delete_KartDateRoll(new KartDateRoll { KartId = card, Begindate = "1403/01/01", EndDate = "1403/12/29", CustomerId = customer, Enabled = true }, "insert", ref kdr));
+        // The card's old, disabled subscription belongs to another customer, whose car is a default one.
+        Assert.True(fl.Insert_Update_Delete_Customer(new Customer { PresonName = "old holder" }, "insert", ref oldHolder));
+        Assert.True(fl.Insert_Update_Delete_CarPrInfo(new CarPrInfo { PelakNo = "11", CustomerId = oldHolder, Enabled = true, Default = true, ValidPlate = true }, "insert", ref oldCar));
+        Assert.True(fl.Insert_Update_Delete_KartDateRoll(new KartDateRoll { KartId = card, Begindate = "1402/01/01", EndDate = "1402/12/29", CustomerId = oldHolder, Enabled = false }, "insert", ref subscription));
+        // Traffic finds the member's car by its plate pattern, as the customer calls do.
+        Assert.True(fl.Insert_Update_Delete_Customer(new Customer { PresonName = "member", PersonFalimy = plate }, "insert", ref customer));
+        Assert.True(fl.Insert_Update_Delete_CarPrInfo(new CarPrInfo { PelakNo = "12", NewPelakPattern = plate, CustomerId = customer, Enabled = true, ValidPlate = true }, "insert", ref car));
+        Assert.True(fl.Insert_Update_Delete_KartDateRoll(new KartDateRoll { KartId = card, Begindate = "1403/01/01", EndDate = "1403/12/29", CustomerId = customer, Enabled = true }, "insert", ref subscription));
 
         Assert.Equal(car, fl.File_CarPrinf(card));
         Assert.False(fl.Check_MemberPlate(card));

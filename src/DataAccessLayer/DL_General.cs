@@ -2,6 +2,8 @@ using System;
 using System.Data;
 using System.Linq;
 using CommonLayer;
+using CommonLayer.Enums;
+using CommonLayer.EOS_Exception;
 using CommonLayer.Variables;
 using MySqlConnector;
 
@@ -15,16 +17,24 @@ namespace DataAccessLayer
     {
         #region helpers
         /// <summary>
-        /// Runs a procedure or SQL text with the given parameters and gives every result set.
+        /// Runs a procedure or SQL text with the given parameters and gives every result set; a
+        /// database error comes back as an EOS_Exception.
         /// </summary>
         internal DataSet Run(string text, CommandType type, SqlParamStruct[] p)
         {
-            using (var cn = new MySqlConnection(CL_Variable.ConnectionString))
-            using (var cmd = Command(text, type, cn, p, false))
+            try
             {
-                var ds = new DataSet();
-                new MySqlDataAdapter(cmd).Fill(ds);
-                return ds;
+                using (var cn = new MySqlConnection(CL_Variable.ConnectionString))
+                using (var cmd = Command(text, type, cn, p, false))
+                {
+                    var ds = new DataSet();
+                    new MySqlDataAdapter(cmd).Fill(ds);
+                    return ds;
+                }
+            }
+            catch (MySqlException ex)
+            {
+                throw new EOS_Exception(ex.Message, CL_Enums.OperatorCondition.Message);
             }
         }
 
@@ -157,22 +167,32 @@ namespace DataAccessLayer
 
         /// <summary>
         /// Saves the added, changed and deleted rows of a table through the three procedures; each
-        /// parameter takes its value from the column its ColName names.
+        /// parameter takes its value from the column its ColName names, and an added row takes the
+        /// code its insert procedure returns.
         /// </summary>
         public bool UpdateDataSet(DataSet ds, string table, SqlParamStruct[] p, string insertSp, string updateSp, string deleteSp)
         {
-            using (var cn = new MySqlConnection(CL_Variable.ConnectionString))
+            try
             {
-                var da = new MySqlDataAdapter
+                using (var cn = new MySqlConnection(CL_Variable.ConnectionString))
                 {
-                    InsertCommand = Command(insertSp, CommandType.StoredProcedure, cn, p, true),
-                    UpdateCommand = Command(updateSp, CommandType.StoredProcedure, cn, p, true),
-                    DeleteCommand = Command(deleteSp, CommandType.StoredProcedure, cn, p, true)
-                };
-                foreach (MySqlParameter par in da.DeleteCommand.Parameters)
-                    par.SourceVersion = DataRowVersion.Original;
-                da.Update(ds, table);
-                return true;
+                    var da = new MySqlDataAdapter
+                    {
+                        InsertCommand = Command(insertSp, CommandType.StoredProcedure, cn, p, true),
+                        UpdateCommand = Command(updateSp, CommandType.StoredProcedure, cn, p, true),
+                        DeleteCommand = Command(deleteSp, CommandType.StoredProcedure, cn, p, true),
+                        UpdateBatchSize = 1
+                    };
+                    da.InsertCommand.UpdatedRowSource = UpdateRowSource.FirstReturnedRecord;
+                    foreach (MySqlParameter par in da.DeleteCommand.Parameters)
+                        par.SourceVersion = DataRowVersion.Original;
+                    da.Update(ds, table);
+                    return true;
+                }
+            }
+            catch (MySqlException ex)
+            {
+                throw new EOS_Exception(ex.Message, CL_Enums.OperatorCondition.Message);
             }
         }
         #endregion

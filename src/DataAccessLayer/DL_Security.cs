@@ -94,8 +94,12 @@ namespace DataAccessLayer
         public DataTable GetListUserForAccessCustomer() { return dl.Table("sp_GetListUser"); }
         public DataTable GetListUserAccessPerson(long customerCode) { return dl.Table("sp_GetListUserAccessPerson", DL_General.P("@CustomerCode", customerCode)); }
 
+        /// <summary>
+        /// Gives access to the customer to the users of the rows alone.
+        /// </summary>
         public void SetAccessUserBeCustomer(DataRow[] rows, long customerCode)
         {
+            dl.sp_ExecuteSqlNonQuery("sp_DeleteAccessCustomer", DL_General.P("@CustomerCode", customerCode));
             foreach (var row in rows)
                 dl.sp_ExecuteSqlNonQuery("sp_SetAccessUserBeCustomer", DL_General.P("@UserId", row["Id"], "@CustomerCode", customerCode));
         }

@@ -12,10 +12,10 @@ namespace CommonLayer.Variables
         public static CL_UserAccount MainUser;
 
         /// <summary>
-        /// MAC of this computer; gates are matched against it.
+        /// MAC of this computer (its first working network card); gates are matched against it.
         /// </summary>
         public static string thisMAC = NetworkInterface.GetAllNetworkInterfaces()
-            .Where(n => n.NetworkInterfaceType != NetworkInterfaceType.Loopback)
+            .Where(n => n.OperationalStatus == OperationalStatus.Up && n.NetworkInterfaceType != NetworkInterfaceType.Loopback)
             .Select(n => n.GetPhysicalAddress().ToString())
             .FirstOrDefault(m => m != "") ?? "";
 

@@ -56,8 +56,7 @@ namespace FacadeLayer
         {
             try
             {
-                // Goes through FL_Main's instance rather than the shared field, so it works even
-                // if dlSec was never set.
+                // Goes through FL_Main's instance rather than the shared field.
                 FL_Main.DLSecurity.SetPermission(myUserAccount);
                 // Runs after the permission is saved, and always for the logged-in main user, not
                 // for myUserAccount.

@@ -215,8 +215,8 @@ public class TariffsTests
         Assert.True(fl.Insert_Update_Delete_Customer(new Customer { PresonName = "C" + Unique() }, "insert", ref customer));
         Assert.True(fl.Insert_Update_Delete_CarPrInfo(new CarPrInfo { PelakNo = Unique(), CustomerId = customer, CarKindId = other, Enabled = true }, "insert", ref car));
         Assert.False(fl.Select_RollFromKartDateRoll(roll));
-        var kdr = new KartDateRoll { KartId = Unique().Substring(0, 8), Begindate = "1403/01/01", EndDate = "1403/12/29", CustomerId = customer, RollId = roll, Enabled = true };
-        Assert.True(fl.Insert_Update_Delete_KartDateRoll(kdr, "insert", ref subscription));
+        var kartDateRoll = new KartDateRoll { KartId = Unique().Substring(0, 8), Begindate = "1403/01/01", EndDate = "1403/12/29", CustomerId = customer, RollId = roll, Enabled = true };
+        Assert.True(fl.Insert_Update_Delete_KartDateRoll(kartDateRoll, "insert", ref subscription));
         Assert.True(fl.Select_RollFromKartDateRoll(roll));
         Assert.Equal(new[] { priced, subscribed }.OrderBy(k => k), Codes(fl.return_carkind_Roll(customer)).OrderBy(k => k));
 

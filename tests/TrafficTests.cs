@@ -14,7 +14,6 @@ using Xunit;
 public class TrafficTests
 {
     private readonly FL_Main fl = new FL_Main();
-    private static readonly Random Rnd = new Random();
 
     private static string NewCard() { return Guid.NewGuid().ToString("N").Substring(0, 8); }
 
@@ -44,7 +43,7 @@ public class TrafficTests
     public void EntryIsStoredAndChecked()
     {
         string card = NewCard();
-        int lane = Rnd.Next(100000, 900000);
+        int lane = Random.Shared.Next(100000, 900000);
         Assert.Equal(0, fl.Check_Io_Clock(lane));
         int code = Enter(Entry(card, lane));
         var row = Record(card);
@@ -89,7 +88,13 @@ public class TrafficTests
             cmd.ExecuteNonQuery();
         }
         string card = NewCard();
+        int before = int.Parse(fl.ReturnCountCarIn());
+        int beforeNotReserved = int.Parse(fl.ReturnCountCarInNotReserved());
+        Assert.True(fl.Check_Kart_Out(card, 0));
         int code = Enter(Entry(card, 5));
+        Assert.False(fl.Check_Kart_Out(card, 0));
+        Assert.Equal(before + 1, int.Parse(fl.ReturnCountCarIn()));
+        Assert.Equal(beforeNotReserved + 1, int.Parse(fl.ReturnCountCarInNotReserved()));
         Assert.Equal(code, fl.Update_Kart_Out_setToOut(card, 0));
         Assert.Equal(code, fl.FindInterForOut(card));
         Assert.Equal("08:30", fl.FindDateTimeInter(code).Rows[0]["EnterTime"]);
@@ -97,21 +102,29 @@ public class TrafficTests
         Assert.Equal(code, (int)fl.GetCardExitInfo(card, "1403/05/01", "08:30").Rows[0]["Code"]);
         Assert.Equal(code, (int)fl.IoInfoOut_KartnoNoPlate(card).Rows[0]["Code"]);
 
-        Assert.True(fl.Update_IoInfo_CarOut(0, code, 5000, "90", "10:00", "1403/05/01", true, 2, 3));
+        Assert.True(fl.Update_IoInfo_CarOut(0, code, 5000, "90", "10:00", "1403/05/01", true, 2, 3, new byte[] { 7, 8 }));
         var row = Record(card);
         Assert.Equal(5000, (int)row["TotalPrice"]);
         Assert.Equal(90, (int)row["StopTime"]);
         Assert.Equal("10:00", row["ExitTime"]);
-        Assert.Equal(new byte[1], fl.Get_IOInfoPics(code)[1]);
+        var pics = fl.Get_IOInfoPics(code);
+        Assert.Equal(new byte[] { 1, 2, 3 }, pics[0]);
+        Assert.Equal(new byte[] { 7, 8 }, pics[1]);
+        Assert.True(fl.Check_Kart_Out(card, 0));
+        Assert.Equal(before, int.Parse(fl.ReturnCountCarIn()));
+        Assert.Equal(beforeNotReserved, int.Parse(fl.ReturnCountCarInNotReserved()));
         Assert.Equal(0, fl.Update_Kart_Out_setToOut(card, 0));
         Assert.Equal(0, fl.FindInterForOut(card));
         Assert.Empty(fl.IoInfoOut_KartnoNoPlate(card).Rows);
 
-        // Marked out without exit details.
+        // Marked out without exit details, then given them without a picture.
         string card2 = NewCard();
         int code2 = Enter(Entry(card2, 5));
         Assert.True(fl.Update_SetToOut(code2));
         Assert.True(fl.Check_Kart_Out(card2, 0));
+        Assert.True(fl.Update_IoInfo_CarOut(0, code2, 3000, "60", "09:30", "1403/05/01", true, 2, 3));
+        Assert.Equal(3000, (int)Record(card2)["TotalPrice"]);
+        Assert.Equal(new byte[1], fl.Get_IOInfoPics(code2)[1]);
 
         Assert.True(fl.IOInfoTempInsert(NewCard(), "1403/05/01", "10:00", 1000, 3, 5, new byte[] { 4 }));
     }
@@ -120,7 +133,7 @@ public class TrafficTests
     public void AdministratorEditsAndDeletesRecords()
     {
         string card = NewCard();
-        int lane = Rnd.Next(100000, 900000), newLane = lane + 1;
+        int lane = Random.Shared.Next(100000, 900000), newLane = lane + 1;
         var io = Entry(card, lane);
         int code = io.Code = Enter(io);
         io.Description = "by admin";
@@ -165,30 +178,9 @@ public class TrafficTests
     }
 
     [Fact]
-    public void EntryThenExitOpensAndClosesTheCardCountAndPictures()
-    {
-        string card = NewCard();
-        int before = int.Parse(fl.ReturnCountCarIn());
-        int beforeNotReserved = int.Parse(fl.ReturnCountCarInNotReserved());
-        Assert.True(fl.Check_Kart_Out(card, 0));
-        int code = Enter(Entry(card, 5));
-        Assert.False(fl.Check_Kart_Out(card, 0));
-        Assert.Equal(before + 1, int.Parse(fl.ReturnCountCarIn()));
-        Assert.Equal(beforeNotReserved + 1, int.Parse(fl.ReturnCountCarInNotReserved()));
-
-        Assert.True(fl.Update_IoInfo_CarOut(0, code, 3000, "60", "09:30", "1403/05/01", true, 2, 3, new byte[] { 7, 8 }));
-        Assert.True(fl.Check_Kart_Out(card, 0));
-        Assert.Equal(before, int.Parse(fl.ReturnCountCarIn()));
-        Assert.Equal(beforeNotReserved, int.Parse(fl.ReturnCountCarInNotReserved()));
-        var pics = fl.Get_IOInfoPics(code);
-        Assert.Equal(new byte[] { 1, 2, 3 }, pics[0]);
-        Assert.Equal(new byte[] { 7, 8 }, pics[1]);
-    }
-
-    [Fact]
     public void LaneGivesItsOutKindAndTariff()
     {
-        int clockId = Rnd.Next(100000, 900000);
+        int clockId = Random.Shared.Next(100000, 900000);
         var clock = new ClockBase { Id = clockId };
         clock.TRTs.Add(new ClockTRT { TRT = 1, TRTName = "lane", IsActive = true, CostType = 0, AllowedCarType = 0 });
         int lane = fl.InsertClockTRT(clock);

@@ -17,7 +17,7 @@ namespace BusinessLayer
         public static void SetUserType(long userId)
         {
             methods.Clear();
-            foreach (DataRow row in new DL_General().Table("sp_GetUserMethods", DL_General.P("@UserId", userId)).Rows)
+            foreach (DataRow row in new DL_General().Table("sp_GetUserMethods", DL_General.Parameters("@UserId", userId)).Rows)
                 methods.Add(row[0].ToString());
         }
 

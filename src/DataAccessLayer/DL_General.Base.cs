@@ -14,40 +14,99 @@ namespace DataAccessLayer
             return Table("sp_GetDatabase");
         }
 
-        public DataTable GetCurrentProgramCalender(SqlParamStruct[] p)
+        public DataTable GetCurrentProgramCalender(SqlParamStruct[] sqlPar)
         {
-            return Table("sp_GetCurrentProgramCalender", p);
+            return Table("sp_GetCurrentProgramCalender", sqlPar);
         }
 
-        public DataTable GetCurrentProgramProperty(SqlParamStruct[] p)
+        public DataTable GetCurrentProgramProperty(SqlParamStruct[] sqlPar)
         {
-            return Table("sp_GetCurrentProgramProperty", p);
+            return Table("sp_GetCurrentProgramProperty", sqlPar);
         }
 
-        public bool Update_City(SqlParamStruct[] p) { return sp_ExecuteSqlNonQuery("sp_UpdateCity", p); }
-        public bool Select_City(SqlParamStruct[] p) { return TableOrNull("sp_SelectCity", p) != null; }
-        public bool Delete_City(SqlParamStruct[] p) { return sp_ExecuteSqlNonQuery("sp_DeleteCity", p); }
+        public bool Update_City(SqlParamStruct[] sqlPar)
+        {
+            return sp_ExecuteSqlNonQuery("sp_UpdateCity", sqlPar);
+        }
 
-        public bool Update_Color(SqlParamStruct[] p) { return sp_ExecuteSqlNonQuery("sp_UpdateColor", p); }
-        public bool Select_Color(SqlParamStruct[] p) { return TableOrNull("sp_SelectColor", p) != null; }
-        public bool Delete_Color(SqlParamStruct[] p) { return sp_ExecuteSqlNonQuery("sp_DeleteColor", p); }
+        public bool Select_City(SqlParamStruct[] sqlPar)
+        {
+            return TableOrNull("sp_SelectCity", sqlPar) != null;
+        }
 
-        public bool Update_carName(SqlParamStruct[] p) { return sp_ExecuteSqlNonQuery("sp_UpdateCar", p); }
-        public bool Select_CarName(SqlParamStruct[] p) { return TableOrNull("sp_SelectCar", p) != null; }
-        public bool Delete_CarName(SqlParamStruct[] p) { return sp_ExecuteSqlNonQuery("sp_DeleteCar", p); }
+        public bool Delete_City(SqlParamStruct[] sqlPar)
+        {
+            return sp_ExecuteSqlNonQuery("sp_DeleteCity", sqlPar);
+        }
 
-        public bool InsertCarKind(SqlParamStruct[] p) { return sp_ExecuteSqlNonQuery("sp_InsertCarKind", p); }
-        public bool Update_carKind(SqlParamStruct[] p) { return sp_ExecuteSqlNonQuery("sp_UpdateCarKind", p); }
-        public bool Select_CarKind(SqlParamStruct[] p) { return TableOrNull("sp_SelectCarKind", p) != null; }
-        public bool Delete_CarKind(SqlParamStruct[] p) { return sp_ExecuteSqlNonQuery("sp_DeleteCarKind", p); }
+        public bool Update_Color(SqlParamStruct[] sqlPar)
+        {
+            return sp_ExecuteSqlNonQuery("sp_UpdateColor", sqlPar);
+        }
 
-        public bool InsertLan(SqlParamStruct[] p) { return sp_ExecuteSqlNonQuery("sp_InsertLan", p); }
-        public bool UpdateLan(SqlParamStruct[] p) { return sp_ExecuteSqlNonQuery("sp_UpdateLan", p); }
-        public bool Insert_UpdateTrans(SqlParamStruct[] p) { return sp_ExecuteSqlNonQuery("sp_Insert_UpdateTrans", p); }
+        public bool Select_Color(SqlParamStruct[] sqlPar)
+        {
+            return TableOrNull("sp_SelectColor", sqlPar) != null;
+        }
+
+        public bool Delete_Color(SqlParamStruct[] sqlPar)
+        {
+            return sp_ExecuteSqlNonQuery("sp_DeleteColor", sqlPar);
+        }
+
+        public bool Update_carName(SqlParamStruct[] sqlPar)
+        {
+            return sp_ExecuteSqlNonQuery("sp_UpdateCar", sqlPar);
+        }
+
+        public bool Select_CarName(SqlParamStruct[] sqlPar)
+        {
+            return TableOrNull("sp_SelectCar", sqlPar) != null;
+        }
+
+        public bool Delete_CarName(SqlParamStruct[] sqlPar)
+        {
+            return sp_ExecuteSqlNonQuery("sp_DeleteCar", sqlPar);
+        }
+
+        public bool InsertCarKind(SqlParamStruct[] sqlPar)
+        {
+            return sp_ExecuteSqlNonQuery("sp_InsertCarKind", sqlPar);
+        }
+
+        public bool Update_carKind(SqlParamStruct[] sqlPar)
+        {
+            return sp_ExecuteSqlNonQuery("sp_UpdateCarKind", sqlPar);
+        }
+
+        public bool Select_CarKind(SqlParamStruct[] sqlPar)
+        {
+            return TableOrNull("sp_SelectCarKind", sqlPar) != null;
+        }
+
+        public bool Delete_CarKind(SqlParamStruct[] sqlPar)
+        {
+            return sp_ExecuteSqlNonQuery("sp_DeleteCarKind", sqlPar);
+        }
+
+        public bool InsertLan(SqlParamStruct[] sqlPar)
+        {
+            return sp_ExecuteSqlNonQuery("sp_InsertLan", sqlPar);
+        }
+
+        public bool UpdateLan(SqlParamStruct[] sqlPar)
+        {
+            return sp_ExecuteSqlNonQuery("sp_UpdateLan", sqlPar);
+        }
+
+        public bool Insert_UpdateTrans(SqlParamStruct[] sqlPar)
+        {
+            return sp_ExecuteSqlNonQuery("sp_Insert_UpdateTrans", sqlPar);
+        }
 
         public DataTable Dispaly_AllTranslat_FormLabel(int lanCode, string formName)
         {
-            return Table("sp_Dispaly_AllTranslat_FormLabel", P("@LanCode", lanCode, "@FormName", formName));
+            return Table("sp_Dispaly_AllTranslat_FormLabel", Parameters("@LanCode", lanCode, "@FormName", formName));
         }
 
         public DataTable GetDataBaseSetting()
@@ -55,12 +114,15 @@ namespace DataAccessLayer
             return TableOrNull("sp_GetDataBaseSetting");
         }
 
-        public bool Update_DataBase_Setting_To_DataBase(SqlParamStruct[] p)
+        public bool Update_DataBase_Setting_To_DataBase(SqlParamStruct[] sqlPar)
         {
-            return sp_ExecuteSqlNonQuery("sp_Update_DataBase_Setting", p);
+            return sp_ExecuteSqlNonQuery("sp_Update_DataBase_Setting", sqlPar);
         }
 
-        public bool Update_Setting(SqlParamStruct[] p) { return sp_ExecuteSqlNonQuery("sp_UpdateSetting", p); }
+        public bool Update_Setting(SqlParamStruct[] sqlPar)
+        {
+            return sp_ExecuteSqlNonQuery("sp_UpdateSetting", sqlPar);
+        }
 
         public bool Need_Pelak()
         {
@@ -69,19 +131,22 @@ namespace DataAccessLayer
 
         public string SelectSettingObj(string name)
         {
-            return (Scalar("sp_SelectSettingObj", P("@Name", name)) ?? "").ToString();
+            return (Scalar("sp_SelectSettingObj", Parameters("@Name", name)) ?? "").ToString();
         }
 
         public void UpdateSettingObj(string name, string value)
         {
-            sp_ExecuteSqlNonQuery("sp_UpdateSettingObj", P("@Name", name, "@Value", value));
+            sp_ExecuteSqlNonQuery("sp_UpdateSettingObj", Parameters("@Name", name, "@Value", value));
         }
 
         public void UpdateSettingObj(string name, int value)
         {
-            sp_ExecuteSqlNonQuery("sp_UpdateSettingObj", P("@Name", name, "@Value", value.ToString()));
+            sp_ExecuteSqlNonQuery("sp_UpdateSettingObj", Parameters("@Name", name, "@Value", value.ToString()));
         }
 
-        public bool Select_RollSetting(SqlParamStruct[] p) { return TableOrNull("sp_SelectRollSetting", p) != null; }
+        public bool Select_RollSetting(SqlParamStruct[] sqlPar)
+        {
+            return TableOrNull("sp_SelectRollSetting", sqlPar) != null;
+        }
     }
 }

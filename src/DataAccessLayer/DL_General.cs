@@ -20,12 +20,12 @@ namespace DataAccessLayer
         /// Runs a procedure or SQL text with the given parameters and gives every result set; a
         /// database error comes back as an EOS_Exception.
         /// </summary>
-        internal DataSet Run(string text, CommandType type, SqlParamStruct[] p)
+        internal DataSet Run(string text, CommandType type, SqlParamStruct[] sqlPar)
         {
             try
             {
                 using (var cn = new MySqlConnection(CL_Variable.ConnectionString))
-                using (var cmd = Command(text, type, cn, p, false))
+                using (var cmd = Command(text, type, cn, sqlPar, false))
                 {
                     var ds = new DataSet();
                     new MySqlDataAdapter(cmd).Fill(ds);
@@ -38,10 +38,10 @@ namespace DataAccessLayer
             }
         }
 
-        private static MySqlCommand Command(string text, CommandType type, MySqlConnection cn, SqlParamStruct[] p, bool bind)
+        private static MySqlCommand Command(string text, CommandType type, MySqlConnection cn, SqlParamStruct[] sqlPar, bool bind)
         {
             var cmd = new MySqlCommand(text, cn) { CommandType = type };
-            foreach (var s in p ?? new SqlParamStruct[0])
+            foreach (var s in sqlPar ?? new SqlParamStruct[0])
             {
                 var par = cmd.Parameters.AddWithValue(s.Name.StartsWith("@") ? s.Name : "@" + s.Name,
                     s.Value is Enum ? Convert.ToInt32(s.Value) : s.Value ?? DBNull.Value);
@@ -54,79 +54,79 @@ namespace DataAccessLayer
         /// <summary>
         /// The procedure's first result set; an empty table when it gives none.
         /// </summary>
-        internal DataTable Table(string sp, SqlParamStruct[] p = null)
+        internal DataTable Table(string sp, SqlParamStruct[] sqlPar = null)
         {
-            var ds = Run(sp, CommandType.StoredProcedure, p);
+            var ds = Run(sp, CommandType.StoredProcedure, sqlPar);
             return ds.Tables.Count > 0 ? ds.Tables[0] : new DataTable();
         }
 
         /// <summary>
         /// The procedure's first result set, or null when it has no rows.
         /// </summary>
-        internal DataTable TableOrNull(string sp, SqlParamStruct[] p = null)
+        internal DataTable TableOrNull(string sp, SqlParamStruct[] sqlPar = null)
         {
-            var dt = Table(sp, p);
+            var dt = Table(sp, sqlPar);
             return dt.Rows.Count > 0 ? dt : null;
         }
 
         /// <summary>
         /// The first cell of the procedure's result, or null.
         /// </summary>
-        internal object Scalar(string sp, SqlParamStruct[] p = null)
+        internal object Scalar(string sp, SqlParamStruct[] sqlPar = null)
         {
-            var dt = TableOrNull(sp, p);
+            var dt = TableOrNull(sp, sqlPar);
             return dt == null ? null : dt.Rows[0][0];
         }
 
         /// <summary>
         /// Builds parameters from pairs of name and value.
         /// </summary>
-        internal static SqlParamStruct[] P(params object[] nameValue)
+        internal static SqlParamStruct[] Parameters(params object[] nameValue)
         {
-            var p = new SqlParamStruct[nameValue.Length / 2];
-            for (int i = 0; i < p.Length; i++)
+            var sqlPar = new SqlParamStruct[nameValue.Length / 2];
+            for (int i = 0; i < sqlPar.Length; i++)
             {
-                p[i].Name = (string)nameValue[2 * i];
-                p[i].Value = nameValue[2 * i + 1];
+                sqlPar[i].Name = (string)nameValue[2 * i];
+                sqlPar[i].Value = nameValue[2 * i + 1];
             }
-            return p;
+            return sqlPar;
         }
 
         /// <summary>
         /// Runs sp_Insert/sp_Update/sp_Delete followed by name, as type says. Insert gives back the
         /// new code; delete sends only @Code.
         /// </summary>
-        internal bool InsertEditDelete(string name, SqlParamStruct[] p, string type, ref int code)
+        internal bool InsertEditDelete(string name, SqlParamStruct[] sqlPar, string type, ref int code)
         {
             switch (type.ToLower().Trim())
             {
                 case "insert":
-                    code = Convert.ToInt32(Scalar("sp_Insert" + name, p));
+                    code = Convert.ToInt32(Scalar("sp_Insert" + name, sqlPar));
                     return true;
                 case "delete":
                     return sp_ExecuteSqlNonQuery("sp_Delete" + name,
-                        p.Where(s => s.Name.TrimStart('@').Equals("Code", StringComparison.OrdinalIgnoreCase)).ToArray());
+                        sqlPar.Where(s => s.Name.TrimStart('@').Equals("Code", StringComparison.OrdinalIgnoreCase)).ToArray());
                 default:
-                    return sp_ExecuteSqlNonQuery("sp_Update" + name, p);
+                    return sp_ExecuteSqlNonQuery("sp_Update" + name, sqlPar);
             }
         }
         #endregion
 
         #region general
-        public bool sp_ExecuteSqlNonQuery(string sp, SqlParamStruct[] p)
+        public bool sp_ExecuteSqlNonQuery(string sp, SqlParamStruct[] sqlPar)
         {
-            Run(sp, CommandType.StoredProcedure, p);
+            Run(sp, CommandType.StoredProcedure, sqlPar);
             return true;
         }
 
-        public DataTable sp_ExecuteSqlScalar(string sp, SqlParamStruct[] p)
+        public DataTable sp_ExecuteSqlScalar(string sp, SqlParamStruct[] sqlPar)
         {
-            return Table(sp, p);
+            return Table(sp, sqlPar);
         }
 
-        public object sp_ExecuteSqlScalar(string sp, SqlParamStruct[] p, bool scalar)
+        public object sp_ExecuteSqlScalar(string sp, SqlParamStruct[] sqlPar, bool scalar)
         {
-            return Scalar(sp, p);
+            return Scalar(sp, sqlPar);
         }
 
         public DataTable tbl_ExecuteSqlScalar(string sp)
@@ -134,9 +134,9 @@ namespace DataAccessLayer
             return Table(sp);
         }
 
-        public DataTable tbl_ExecuteSqlScalar(string sp, SqlParamStruct[] p)
+        public DataTable tbl_ExecuteSqlScalar(string sp, SqlParamStruct[] sqlPar)
         {
-            return Table(sp, p);
+            return Table(sp, sqlPar);
         }
 
         public DataTable sp_tblSelectSqlSrvRows(string sp)
@@ -149,9 +149,9 @@ namespace DataAccessLayer
             return Table(sp);
         }
 
-        public DataTable Fill(string sp, SqlParamStruct[] p)
+        public DataTable Fill(string sp, SqlParamStruct[] sqlPar)
         {
-            return Table(sp, p);
+            return Table(sp, sqlPar);
         }
 
         public bool ExecuteSqlNonQuery(string sql)
@@ -170,7 +170,7 @@ namespace DataAccessLayer
         /// parameter takes its value from the column its ColName names, and an added row takes the
         /// code its insert procedure returns.
         /// </summary>
-        public bool UpdateDataSet(DataSet ds, string table, SqlParamStruct[] p, string insertSp, string updateSp, string deleteSp)
+        public bool UpdateDataSet(DataSet ds, string table, SqlParamStruct[] sqlPar, string insertSp, string updateSp, string deleteSp)
         {
             try
             {
@@ -178,9 +178,9 @@ namespace DataAccessLayer
                 {
                     var da = new MySqlDataAdapter
                     {
-                        InsertCommand = Command(insertSp, CommandType.StoredProcedure, cn, p, true),
-                        UpdateCommand = Command(updateSp, CommandType.StoredProcedure, cn, p, true),
-                        DeleteCommand = Command(deleteSp, CommandType.StoredProcedure, cn, p, true),
+                        InsertCommand = Command(insertSp, CommandType.StoredProcedure, cn, sqlPar, true),
+                        UpdateCommand = Command(updateSp, CommandType.StoredProcedure, cn, sqlPar, true),
+                        DeleteCommand = Command(deleteSp, CommandType.StoredProcedure, cn, sqlPar, true),
                         UpdateBatchSize = 1
                     };
                     da.InsertCommand.UpdatedRowSource = UpdateRowSource.FirstReturnedRecord;

@@ -27,7 +27,7 @@ namespace DataAccessLayer
 
         public bool GetUserName(CL_UserAccount account)
         {
-            return dl.TableOrNull("sp_GetUserName", DL_General.P("@Username", account.Username)) != null;
+            return dl.TableOrNull("sp_GetUserName", DL_General.Parameters("@Username", account.Username)) != null;
         }
 
         /// <summary>
@@ -35,7 +35,7 @@ namespace DataAccessLayer
         /// </summary>
         public void SetPermission(CL_UserAccount account)
         {
-            var dt = dl.TableOrNull("sp_Login", DL_General.P("@Username", account.Username,
+            var dt = dl.TableOrNull("sp_Login", DL_General.Parameters("@Username", account.Username,
                 "@Password", SetPasswordCode(account.Password.Trim())));
             if (dt == null)
                 throw new EOS_Exception("Wrong username or password", CL_Enums.OperatorCondition.Message);
@@ -46,13 +46,13 @@ namespace DataAccessLayer
 
         public void UpdateLogin(CL_UserAccount account)
         {
-            dl.sp_ExecuteSqlNonQuery("sp_UpdateLogin", DL_General.P("@Username", account.Username,
+            dl.sp_ExecuteSqlNonQuery("sp_UpdateLogin", DL_General.Parameters("@Username", account.Username,
                 "@Password", SetPasswordCode(account.NewPassword.Trim())));
         }
 
         public bool AddUser(CL_UserAccount account)
         {
-            return dl.sp_ExecuteSqlNonQuery("sp_AddUser", DL_General.P("@Username", account.Username,
+            return dl.sp_ExecuteSqlNonQuery("sp_AddUser", DL_General.Parameters("@Username", account.Username,
                 "@Password", SetPasswordCode(account.Password.Trim()), "@GroupId", account.GroupId));
         }
 
@@ -61,24 +61,75 @@ namespace DataAccessLayer
         /// </summary>
         public bool UpdateUserAccount(CL_UserAccount account)
         {
-            return dl.sp_ExecuteSqlNonQuery("sp_UpdateUserAccount", DL_General.P("@Id", account.Id,
+            return dl.sp_ExecuteSqlNonQuery("sp_UpdateUserAccount", DL_General.Parameters("@Id", account.Id,
                 "@Username", account.Username, "@GroupId", account.GroupId,
                 "@Password", string.IsNullOrEmpty(account.Password) ? null : SetPasswordCode(account.Password.Trim())));
         }
 
-        public bool DeleteUser(long id) { return dl.sp_ExecuteSqlNonQuery("sp_DeleteUser", DL_General.P("@Id", id)); }
-        public DataTable GetListCity() { return dl.Table("sp_GetListCity"); }
-        public DataTable GetListGroup() { return dl.Table("sp_GetListGroup"); }
-        public DataTable GetOnlyGroup() { return dl.Table("sp_GetListGroup"); }
-        public DataTable GetOnlyListUser() { return dl.Table("sp_GetListUser"); }
-        public DataTable GetListGroupUser() { return dl.Table("sp_GetListGroupUser"); }
-        public bool AddGroup(CL_UserGroup group) { return dl.sp_ExecuteSqlNonQuery("sp_AddGroup", DL_General.P("@Name", group.Name)); }
-        public bool UpdateGroup(CL_UserGroup group) { return dl.sp_ExecuteSqlNonQuery("sp_UpdateGroup", DL_General.P("@Id", group.Id, "@Name", group.Name)); }
-        public bool DeleteGroup(long id) { return dl.DeleteGroup((int)id); }
-        public DataTable GetPermissionUser(long id) { return dl.Table("sp_GetPermission", DL_General.P("@IsGroup", false, "@Id", id)); }
-        public DataTable GetPermissionGroup(long id) { return dl.Table("sp_GetPermission", DL_General.P("@IsGroup", true, "@Id", id)); }
-        public bool UpdatePermissionUser(DataTable dt) { return UpdatePermission(dt); }
-        public bool UpdatePermissionGroup(DataTable dt) { return UpdatePermission(dt); }
+        public bool DeleteUser(long id)
+        {
+            return dl.sp_ExecuteSqlNonQuery("sp_DeleteUser", DL_General.Parameters("@Id", id));
+        }
+
+        public DataTable GetListCity()
+        {
+            return dl.Table("sp_GetListCity");
+        }
+
+        public DataTable GetListGroup()
+        {
+            return dl.Table("sp_GetListGroup");
+        }
+
+        public DataTable GetOnlyGroup()
+        {
+            return dl.Table("sp_GetListGroup");
+        }
+
+        public DataTable GetOnlyListUser()
+        {
+            return dl.Table("sp_GetListUser");
+        }
+
+        public DataTable GetListGroupUser()
+        {
+            return dl.Table("sp_GetListGroupUser");
+        }
+
+        public bool AddGroup(CL_UserGroup group)
+        {
+            return dl.sp_ExecuteSqlNonQuery("sp_AddGroup", DL_General.Parameters("@Name", group.Name));
+        }
+
+        public bool UpdateGroup(CL_UserGroup group)
+        {
+            return dl.sp_ExecuteSqlNonQuery("sp_UpdateGroup", DL_General.Parameters("@Id", group.Id, "@Name", group.Name));
+        }
+
+        public bool DeleteGroup(long id)
+        {
+            return dl.DeleteGroup((int)id);
+        }
+
+        public DataTable GetPermissionUser(long id)
+        {
+            return dl.Table("sp_GetPermission", DL_General.Parameters("@IsGroup", false, "@Id", id));
+        }
+
+        public DataTable GetPermissionGroup(long id)
+        {
+            return dl.Table("sp_GetPermission", DL_General.Parameters("@IsGroup", true, "@Id", id));
+        }
+
+        public bool UpdatePermissionUser(DataTable dt)
+        {
+            return UpdatePermission(dt);
+        }
+
+        public bool UpdatePermissionGroup(DataTable dt)
+        {
+            return UpdatePermission(dt);
+        }
 
         /// <summary>
         /// Saves the Allowed column of every row of a table that GetPermissionUser/Group gave.
@@ -86,29 +137,39 @@ namespace DataAccessLayer
         private bool UpdatePermission(DataTable dt)
         {
             foreach (DataRow row in dt.Select())
-                dl.sp_ExecuteSqlNonQuery("sp_UpdatePermission", DL_General.P("@IsGroup", row["IsGroup"],
+                dl.sp_ExecuteSqlNonQuery("sp_UpdatePermission", DL_General.Parameters("@IsGroup", row["IsGroup"],
                     "@OwnerId", row["OwnerId"], "@MethodId", row["MethodId"], "@Allowed", row["Allowed"]));
             return true;
         }
 
-        public DataTable GetListUserForAccessCustomer() { return dl.Table("sp_GetListUser"); }
-        public DataTable GetListUserAccessPerson(long customerCode) { return dl.Table("sp_GetListUserAccessPerson", DL_General.P("@CustomerCode", customerCode)); }
+        public DataTable GetListUserForAccessCustomer()
+        {
+            return dl.Table("sp_GetListUser");
+        }
+
+        public DataTable GetListUserAccessPerson(long customerCode)
+        {
+            return dl.Table("sp_GetListUserAccessPerson", DL_General.Parameters("@CustomerCode", customerCode));
+        }
 
         /// <summary>
         /// Gives access to the customer to the users of the rows alone.
         /// </summary>
         public void SetAccessUserBeCustomer(DataRow[] rows, long customerCode)
         {
-            dl.sp_ExecuteSqlNonQuery("sp_DeleteAccessCustomer", DL_General.P("@CustomerCode", customerCode));
+            dl.sp_ExecuteSqlNonQuery("sp_DeleteAccessCustomer", DL_General.Parameters("@CustomerCode", customerCode));
             foreach (var row in rows)
-                dl.sp_ExecuteSqlNonQuery("sp_SetAccessUserBeCustomer", DL_General.P("@UserId", row["Id"], "@CustomerCode", customerCode));
+                dl.sp_ExecuteSqlNonQuery("sp_SetAccessUserBeCustomer", DL_General.Parameters("@UserId", row["Id"], "@CustomerCode", customerCode));
         }
 
         public bool StateLoginUser(CL_Enums.StateLogin state)
         {
-            return dl.sp_ExecuteSqlNonQuery("sp_StateLoginUser", DL_General.P("@UserId", CL_Variable.MainUser.Id, "@State", state));
+            return dl.sp_ExecuteSqlNonQuery("sp_StateLoginUser", DL_General.Parameters("@UserId", CL_Variable.MainUser.Id, "@State", state));
         }
 
-        public DataTable GetListLog() { return dl.Table("sp_GetListLog"); }
+        public DataTable GetListLog()
+        {
+            return dl.Table("sp_GetListLog");
+        }
     }
 }

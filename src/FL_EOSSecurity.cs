@@ -208,12 +208,15 @@ namespace FacadeLayer
         {
             try
             {
-                // Any failure gives null instead of an exception, so callers must check for null.
                 return dlSec.GetListLog();
             }
-            catch
+            catch (EOS_Exception ex)
             {
-                return null;
+                throw new EOS_Exception(ex.Message);
+            }
+            catch (Exception ex)
+            {
+                throw new EOS_Exception(ex.Message, CL_Enums.OperatorCondition.Read);
             }
         }
 
@@ -226,13 +229,15 @@ namespace FacadeLayer
         {
             try
             {
-                // A failure also gives false, so callers cannot tell an error from a false state
-                // result.
                 return dlSec.StateLoginUser(myState);
             }
-            catch
+            catch (EOS_Exception ex)
             {
-                return false;
+                throw new EOS_Exception(ex.Message);
+            }
+            catch (Exception ex)
+            {
+                throw new EOS_Exception(ex.Message, CL_Enums.OperatorCondition.Read);
             }
         }
 

@@ -182,7 +182,7 @@ namespace FacadeLayer
 
         /// <summary>
         /// Both IDs are parsed to int before they are put into the SQL text. Non-numeric input
-        /// quietly does nothing, and so do failures while running.
+        /// quietly does nothing; a failure while running is rethrown.
         /// </summary>
         public void Update_IOInfoClockID(string OldID, string NewID)
         {
@@ -195,8 +195,9 @@ namespace FacadeLayer
                 sb.Append("update tbl_ioinfo set clockno=").Append(newId).Append(" where clockno=").Append(oldId);
                 dlG.ExecuteSqlNonQuery(sb.ToString());
             }
-            catch
+            catch (CommonLayer.EOS_Exception.EOS_Exception ex)
             {
+                throw new CommonLayer.EOS_Exception.EOS_Exception(ex.Message, ex.OprCondition);
             }
         }
 
@@ -242,12 +243,11 @@ namespace FacadeLayer
         {
             try
             {
-                // An ID with no stored controller is inserted instead, and the method returns true
-                // whatever the insert reports. The insert sets newClock.Id to the new key.
+                // An ID with no stored controller is inserted instead, and the method returns what
+                // the insert reports. The insert sets newClock.Id to the new key.
                 if (!Select_ClockBaseByID(newClock.Id))
                 {
-                    InsertClockObject(newClock);
-                    return true;
+                    return InsertClockObject(newClock);
                 }
                 var counter = 0;
                 var spName = "";

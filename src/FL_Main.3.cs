@@ -1070,11 +1070,11 @@ namespace FacadeLayer
                 byte[][] pictures = new byte[2][];
                 DataTable pics = dlG.sp_ExecuteSqlScalar("sp_GetIOInfoPics", spStruct);
                 
-                    // No rows, or a DBNull in either column, throws here and the method returns
-                    // null, so callers have to handle null as well as the array.
-                    byte[] d = (byte[])pics.Rows[0]["CarPic"];
-                    pictures[0] = (byte[])pics.Rows[0]["CarPic"];
-                    pictures[1] = (byte[])pics.Rows[0]["CarPicOut"];
+                    // No rows throws here and the method returns null. A DBNull column, as the exit
+                    // photo of a car still inside, leaves its slot null.
+                    byte[] d = pics.Rows[0]["CarPic"] as byte[];
+                    pictures[0] = pics.Rows[0]["CarPic"] as byte[];
+                    pictures[1] = pics.Rows[0]["CarPicOut"] as byte[];
                 return pictures;
             }
             catch { return null; }

@@ -890,12 +890,11 @@ namespace FacadeLayer
         {
             int ret = 0;
             DataTable dt = new DataTable();
-            // The first column of the first row is converted with Convert.ToInt16. Values outside
-            // the Int16 range throw, and nothing here catches them.
+            // The first column of the first row is converted with Convert.ToInt32.
             dt = dlG.Check_IO_Clock(ClockNo);
             if (dt == null)
                 ret = 0;
-            else ret = Convert.ToInt16(dt.Rows[0][0].ToString());
+            else ret = Convert.ToInt32(dt.Rows[0][0].ToString());
             return ret;
         }
         #endregion
@@ -947,12 +946,12 @@ namespace FacadeLayer
         {
             int ret = 0;
             DataTable dt = new DataTable();
-            // The first cell of the first row is read and converted with Convert.ToInt16. A null
-            // table gives 0, but an empty table or a value above 32767 throws.
+            // The first cell of the first row is read and converted with Convert.ToInt32. A null
+            // table gives 0, but an empty table throws.
             dt = dlG.File_CarPrinf(KartID);
             if (dt == null)
                 ret = 0;
-            else ret = Convert.ToInt16(dt.Rows[0][0].ToString());
+            else ret = Convert.ToInt32(dt.Rows[0][0].ToString());
             return ret;
         }
         #endregion

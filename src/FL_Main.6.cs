@@ -165,7 +165,7 @@ namespace FacadeLayer
 
                return dlG.SelectCameraId(paramsValue);
            }
-           catch { return 1; }
+           catch { return 0; }
        }
 
        /// <summary>

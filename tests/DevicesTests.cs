@@ -82,6 +82,7 @@ public class DevicesTests
         Assert.NotEqual(int.MaxValue, clock.Id);
         Assert.True(fl.Select_ClockBaseByID(clock.Id));
         fl.Delete_ClockBase(clock.Id);
+        Assert.False(fl.Update_ClockObject(new ClockTCP { Id = int.MaxValue, ClockName = new string('x', 101) }));
     }
 
     [Fact]

@@ -34,6 +34,19 @@ public class TrafficTests
         return code;
     }
 
+    /// <summary>
+    /// Codes pass 32767 within a lot's first months.
+    /// </summary>
+    private static void RaiseCodes(string table)
+    {
+        using (var cn = new MySqlConnection(CL_Variable.ConnectionString))
+        using (var cmd = new MySqlCommand("ALTER TABLE " + table + " AUTO_INCREMENT = 40000", cn))
+        {
+            cn.Open();
+            cmd.ExecuteNonQuery();
+        }
+    }
+
     private DataRow Record(string card)
     {
         return fl.GetIOInfoByCard(card).Rows.Cast<DataRow>().Single();
@@ -80,13 +93,7 @@ public class TrafficTests
     [Fact]
     public void ExitCompletesTheOpenEntry()
     {
-        // Record codes pass 32767 within a lot's first months.
-        using (var cn = new MySqlConnection(CL_Variable.ConnectionString))
-        using (var cmd = new MySqlCommand("ALTER TABLE tbl_ioinfo AUTO_INCREMENT = 40000", cn))
-        {
-            cn.Open();
-            cmd.ExecuteNonQuery();
-        }
+        RaiseCodes("tbl_ioinfo");
         string card = NewCard();
         int before = int.Parse(fl.ReturnCountCarIn());
         int beforeNotReserved = int.Parse(fl.ReturnCountCarInNotReserved());
@@ -101,6 +108,7 @@ public class TrafficTests
         Assert.Equal(code, fl.GetIOInfoCode(card, "1403/05/01", "08:30"));
         Assert.Equal(code, (int)fl.GetCardExitInfo(card, "1403/05/01", "08:30").Rows[0]["Code"]);
         Assert.Equal(code, (int)fl.IoInfoOut_KartnoNoPlate(card).Rows[0]["Code"]);
+        Assert.Equal(new byte[] { 1, 2, 3 }, fl.Get_IOInfoPics(code)[0]);
 
         Assert.True(fl.Update_IoInfo_CarOut(0, code, 5000, "90", "10:00", "1403/05/01", true, 2, 3, new byte[] { 7, 8 }));
         var row = Record(card);
@@ -194,6 +202,7 @@ public class TrafficTests
     [Fact]
     public void MemberCardFindsItsCarAndPlate()
     {
+        RaiseCodes("tbl_carprinfo");
         string card = NewCard(), plate = NewCard();
         int oldHolder = 0, oldCar = 0, customer = 0, car = 0, subscription = 0;
         Assert.True(fl.Insert_Update_Delete_Kart(new Kart { Code = card, BeginDate = "1403/01/01", EndDate = "1403/12/29", Enabled = true, Reserved = true }, "insert"));

@@ -94,7 +94,7 @@ namespace FacadeLayer
 
                     spName = "sp_UpdateCameraLocal";
                 }
-                return dlG.sp_ExecuteSqlNonQuery(spName, pars);
+                return DLGeneral.sp_ExecuteSqlNonQuery(spName, pars);
             }
             catch (Exception)
             {
@@ -127,7 +127,7 @@ namespace FacadeLayer
                 pars[2].Type = SqlDbType.NVarChar;
 
 
-                return dlG.sp_ExecuteSqlNonQuery("sp_InsertGuest", pars);
+                return DLGeneral.sp_ExecuteSqlNonQuery("sp_InsertGuest", pars);
 
             }
             catch
@@ -156,7 +156,7 @@ namespace FacadeLayer
 
 
 
-                return dlG.sp_ExecuteSqlNonQuery("sp_UpdateGuest", pars);
+                return DLGeneral.sp_ExecuteSqlNonQuery("sp_UpdateGuest", pars);
 
             }
             catch
@@ -172,7 +172,7 @@ namespace FacadeLayer
         {
             try
             {
-                return dlG.Fill("sp_GetInputGuestList");
+                return DLGeneral.Fill("sp_GetInputGuestList");
             }
             catch
             {
@@ -193,7 +193,7 @@ namespace FacadeLayer
                     return;
                 StringBuilder sb = new StringBuilder();
                 sb.Append("update tbl_ioinfo set clockno=").Append(newId).Append(" where clockno=").Append(oldId);
-                dlG.ExecuteSqlNonQuery(sb.ToString());
+                DLGeneral.ExecuteSqlNonQuery(sb.ToString());
             }
             catch (CommonLayer.EOS_Exception.EOS_Exception ex)
             {
@@ -231,7 +231,7 @@ namespace FacadeLayer
                 pars[4].Value = RollId;
                 pars[4].Type = SqlDbType.NVarChar;
 
-                return dlG.Update_Clock(pars);
+                return DLGeneral.Update_Clock(pars);
             }
             catch
             {
@@ -349,7 +349,7 @@ namespace FacadeLayer
                     spName = "sp_UpdateClockSerial";
                 }
 
-                return dlG.Update_ClockBase(spName, pars);
+                return DLGeneral.Update_ClockBase(spName, pars);
             }
             catch
             {
@@ -418,7 +418,7 @@ namespace FacadeLayer
                 pars[12].Value = newDeatil.WinKartCode;
                 pars[12].Type = SqlDbType.Int;
 
-                return dlG.Update_ClockTCPDetail(pars);
+                return DLGeneral.Update_ClockTCPDetail(pars);
 
             }
             catch
@@ -446,7 +446,7 @@ namespace FacadeLayer
                 pars[2].Value = recognitionForNonMember;
                 pars[2].Type = SqlDbType.Int;
 
-                return dlG.UpdateClockTrtRecognitionType(pars);
+                return DLGeneral.UpdateClockTrtRecognitionType(pars);
             }
             catch
             {
@@ -464,7 +464,7 @@ namespace FacadeLayer
                 pars[0].Value = ID;
                 pars[0].Type = SqlDbType.Int;
 
-                return dlG.Select_ClockBaseByID(pars);
+                return DLGeneral.Select_ClockBaseByID(pars);
             }
             catch
             {
@@ -507,10 +507,10 @@ namespace FacadeLayer
                 pars[0].Type = SqlDbType.Int;
 
                
-                clockData = dlG.GetAllActiveClocks(checkUserPermission, pars);
+                clockData = DLGeneral.GetAllActiveClocks(checkUserPermission, pars);
             }
             else
-                clockData = dlG.GetAllActiveClocks(checkUserPermission);
+                clockData = DLGeneral.GetAllActiveClocks(checkUserPermission);
 
             if (clockData == null)
                 return ClockList;
@@ -608,7 +608,7 @@ namespace FacadeLayer
                 pars[0].Name = "@ClockTRTID";
                 pars[0].Value = id;
                 pars[0].Type = SqlDbType.Int;
-                var dt = dlG.sp_ExecuteSqlScalar("sp_GetCameraByUserTRTFullInfo", pars);
+                var dt = DLGeneral.sp_ExecuteSqlScalar("sp_GetCameraByUserTRTFullInfo", pars);
 
                 CameraBase camera = null;
                 foreach (DataRow row in dt.Rows)
@@ -647,7 +647,7 @@ namespace FacadeLayer
         {
             var ClockList = new List<ClockBase>();
             var clock = new ClockBase();
-            var clockData = dlG.GetAllActiveClocks(checkUserPermission);
+            var clockData = DLGeneral.GetAllActiveClocks(checkUserPermission);
             if (clockData == null)
                 return ClockList;
 
@@ -722,7 +722,7 @@ namespace FacadeLayer
         {
             var clock = new ClockBase();
 
-            var data = dlG.GetClockByID(ClockID);
+            var data = DLGeneral.GetClockByID(ClockID);
             if (data == null)
                 return clock;
 
@@ -751,7 +751,7 @@ namespace FacadeLayer
                 param[0].Value = UserID;
                 param[0].Type = SqlDbType.Int;
 
-                return dlG.tbl_ExecuteSqlScalar("sp_GetUserGateByUserID", param);
+                return DLGeneral.tbl_ExecuteSqlScalar("sp_GetUserGateByUserID", param);
             }
             catch (CommonLayer.EOS_Exception.EOS_Exception ex)
             {
@@ -768,7 +768,7 @@ namespace FacadeLayer
                 param[0].Value = UserID;
                 param[0].Type = SqlDbType.Int;
 
-                return dlG.tbl_ExecuteSqlScalar("sp_ListClockTRTByUserID", param);
+                return DLGeneral.tbl_ExecuteSqlScalar("sp_ListClockTRTByUserID", param);
             }
             catch (CommonLayer.EOS_Exception.EOS_Exception ex)
             {
@@ -780,7 +780,7 @@ namespace FacadeLayer
         public DataTable Display_ClockTRT()
         {
             var DT_ClockTRT = new DataTable();
-            DT_ClockTRT = dlG.sp_tblSelectSqlSrvRows("sp_Display_ClockTrt");
+            DT_ClockTRT = DLGeneral.sp_tblSelectSqlSrvRows("sp_Display_ClockTrt");
             return DT_ClockTRT;
         }
 
@@ -882,7 +882,7 @@ namespace FacadeLayer
                 // The procedure returns the new key as a scalar. It is written back to the object
                 // so later updates go to the same row. A null or non-int result throws and returns
                 // false.
-                newCLock.Id = (int)dlG.sp_ExecuteSqlScalar(spName, pars, true);
+                newCLock.Id = (int)DLGeneral.sp_ExecuteSqlScalar(spName, pars, true);
                 return true;
             }
             catch
@@ -899,7 +899,7 @@ namespace FacadeLayer
         {
             try
             {
-                var data = dlG.GetClockConnection(newClock.Id);
+                var data = DLGeneral.GetClockConnection(newClock.Id);
                 if (data == null)
                     return false;
                 if (data.Rows.Count < 1)

@@ -21,7 +21,7 @@ namespace FacadeLayer
                paramsValue[0].Name = "@Plate";
                paramsValue[0].Value = plate;
                paramsValue[0].Type = SqlDbType.NVarChar;
-               DataTable dt = dlG.tbl_ExecuteSqlScalar("sp_GetCardIdByPlate", paramsValue);
+               DataTable dt = DLGeneral.tbl_ExecuteSqlScalar("sp_GetCardIdByPlate", paramsValue);
                if (dt.Rows.Count > 0)
                    return dt.Rows[0]["KartId"].ToString();
            }
@@ -37,7 +37,7 @@ namespace FacadeLayer
                paramsValue[0].Name = "@NewPlatePattern";
                paramsValue[0].Value = plate;
                paramsValue[0].Type = SqlDbType.NVarChar;
-               DataTable dt = dlG.tbl_ExecuteSqlScalar("sp_GetCustomerNameByPlate", paramsValue);
+               DataTable dt = DLGeneral.tbl_ExecuteSqlScalar("sp_GetCustomerNameByPlate", paramsValue);
                if (dt.Rows.Count > 0)
                    return dt.Rows[0]["CustomerFullName"].ToString();
            }
@@ -61,7 +61,7 @@ namespace FacadeLayer
                paramsValue[0].Name = "@CardId";
                paramsValue[0].Value = tagId;
                paramsValue[0].Type = SqlDbType.NVarChar;
-               return dlG.tbl_ExecuteSqlScalar("sp_GetPlateByCardId", paramsValue);
+               return DLGeneral.tbl_ExecuteSqlScalar("sp_GetPlateByCardId", paramsValue);
            }
            catch
            {
@@ -79,7 +79,7 @@ namespace FacadeLayer
                paramsValue[0].Name = "@KartId";
                paramsValue[0].Value = tagId;
                paramsValue[0].Type = SqlDbType.NVarChar;
-               return dlG.tbl_ExecuteSqlScalar("sp_GetIOInfoByKartId", paramsValue);
+               return DLGeneral.tbl_ExecuteSqlScalar("sp_GetIOInfoByKartId", paramsValue);
            }
            catch
            {
@@ -95,7 +95,7 @@ namespace FacadeLayer
                paramsValue[0].Name = "@Plate";
                paramsValue[0].Value = tagId;
                paramsValue[0].Type = SqlDbType.NVarChar;
-               return dlG.tbl_ExecuteSqlScalar("sp_GetIOInfoByPlate", paramsValue);
+               return DLGeneral.tbl_ExecuteSqlScalar("sp_GetIOInfoByPlate", paramsValue);
            }
            catch
            {
@@ -113,7 +113,7 @@ namespace FacadeLayer
                paramsValue[0].Type = SqlDbType.NVarChar;
                // sp_IsExistsPlate is expected to return an int "Code" column; a different column
                // type makes the unboxing cast throw, and that is caught and reported as 0.
-               DataTable dt = dlG.tbl_ExecuteSqlScalar("sp_IsExistsPlate", paramsValue);
+               DataTable dt = DLGeneral.tbl_ExecuteSqlScalar("sp_IsExistsPlate", paramsValue);
 
                DataRowCollection rows = dt.Rows;
                if (rows.Count > 0)
@@ -147,7 +147,7 @@ namespace FacadeLayer
                paramsValue[i].Value = isAnpr;
                paramsValue[i].Type = SqlDbType.Bit;
 
-               return dlG.UpdateCameraBaseIsAnpr(paramsValue);
+               return DLGeneral.UpdateCameraBaseIsAnpr(paramsValue);
            }
            catch { return false; }
        }
@@ -163,7 +163,7 @@ namespace FacadeLayer
                paramsValue[i].Value = id;
                paramsValue[i].Type = SqlDbType.Int;
 
-               return dlG.SelectCameraId(paramsValue);
+               return DLGeneral.SelectCameraId(paramsValue);
            }
            catch { return 0; }
        }
@@ -181,7 +181,7 @@ namespace FacadeLayer
                paramsValue[0].Value = clockTrtId;
                paramsValue[0].Type = SqlDbType.Int;
 
-               return dlG.DeleteCameraClockByClockTrtId(paramsValue);
+               return DLGeneral.DeleteCameraClockByClockTrtId(paramsValue);
            }
            catch
            {
@@ -200,7 +200,7 @@ namespace FacadeLayer
                // comparing.
                paramsValue[0].Type = SqlDbType.Char;
 
-               return dlG.SelectRollCode(paramsValue);
+               return DLGeneral.SelectRollCode(paramsValue);
            }
            catch
            {
@@ -221,7 +221,7 @@ namespace FacadeLayer
                paramsValue[i].Name = "@Id";
                paramsValue[i].Value = id;
                paramsValue[i].Type = SqlDbType.Int;
-               return dlG.SelectRecognitionType(paramsValue);
+               return DLGeneral.SelectRecognitionType(paramsValue);
            }
            catch
            {
@@ -241,7 +241,7 @@ namespace FacadeLayer
                paramsValue[i].Value = id;
                paramsValue[i].Type = SqlDbType.Int;
 
-               return dlG.SelectRecognitionTypeNonMember(paramsValue);
+               return DLGeneral.SelectRecognitionTypeNonMember(paramsValue);
            }
            catch
            {
@@ -258,7 +258,7 @@ namespace FacadeLayer
        {
            try
            {
-               return dlG.GetAllMemberReservecPlaceSum();
+               return DLGeneral.GetAllMemberReservecPlaceSum();
            }
            catch
            {
@@ -276,7 +276,7 @@ namespace FacadeLayer
                paramsValue[i].Value = id;
                paramsValue[i].Type = SqlDbType.Int;
 
-               return dlG.SelectCameraName(paramsValue);
+               return DLGeneral.SelectCameraName(paramsValue);
            }
            catch
            {
@@ -297,7 +297,7 @@ namespace FacadeLayer
                paramsValue[i].Value = cameraId;
                paramsValue[i].Type = SqlDbType.Int;
 
-               return dlG.SelectCameraClock(paramsValue);
+               return DLGeneral.SelectCameraClock(paramsValue);
            }
            catch
            {
@@ -312,7 +312,7 @@ namespace FacadeLayer
        {
            try
            {
-               return dlG.SelectRowCount();
+               return DLGeneral.SelectRowCount();
            }
            catch { return 0; }
        }

@@ -84,7 +84,7 @@ namespace FacadeLayer
                 // The scalar from sp_InsertClockTRT is cast straight to int; any failure,
                 // including a cast that does not fit, is swallowed and reported as 0, so callers
                 // have to treat 0 as "not inserted".
-                return (int)dlG.sp_ExecuteSqlScalar("sp_InsertClockTRT", spStruct, true);
+                return (int)DLGeneral.sp_ExecuteSqlScalar("sp_InsertClockTRT", spStruct, true);
             }
             catch { return 0; }
         }
@@ -106,13 +106,13 @@ namespace FacadeLayer
             {
                 // The four statements run one by one with no shared transaction, so a failure part
                 // way returns false while the earlier updates stay applied.
-                dlG.ExecuteSqlNonQuery(String
+                DLGeneral.ExecuteSqlNonQuery(String
                     .Format("update tbl_ioinfo set clockno='{0}' where clockno='{1}'", newID, oldID));
-                dlG.ExecuteSqlNonQuery(String
+                DLGeneral.ExecuteSqlNonQuery(String
                     .Format("update tbl_clocktrtgate set clocktrtid='{0}' where clocktrtid='{1}'", newID, oldID));
-                dlG.ExecuteSqlNonQuery(String
+                DLGeneral.ExecuteSqlNonQuery(String
                     .Format("update tbl_cameraclock set clocktrtid='{0}' where clocktrtid='{1}'", newID, oldID));
-                dlG.ExecuteSqlNonQuery(String
+                DLGeneral.ExecuteSqlNonQuery(String
                     .Format("delete from tbl_clocktrt where id='{0}'", oldID));
             }
             catch { return false; }
@@ -133,8 +133,8 @@ namespace FacadeLayer
             {
                 // These two statements are not in one transaction; if the update fails after the
                 // delete, Dual1ID keeps a dualid that points at the deleted row.
-                dlG.ExecuteSqlNonQuery(String.Format("delete from tbl_clocktrt where id='{0}'", Dual2ID));
-                dlG.ExecuteSqlNonQuery(String.Format("update tbl_clocktrt set dualid=0 where id={0}", Dual1ID));
+                DLGeneral.ExecuteSqlNonQuery(String.Format("delete from tbl_clocktrt where id='{0}'", Dual2ID));
+                DLGeneral.ExecuteSqlNonQuery(String.Format("update tbl_clocktrt set dualid=0 where id={0}", Dual1ID));
             }
             catch { return false; }
             // True only means neither statement threw; how many rows were affected is not checked.
@@ -157,7 +157,7 @@ namespace FacadeLayer
                 spStruct[0].Value = Code;
                 spStruct[0].Type = SqlDbType.Int;
                 // The data layer's result is passed back as is; only an exception becomes false.
-                return dlG.Delete_Clock(spStruct);
+                return DLGeneral.Delete_Clock(spStruct);
             }
             catch { return false; }
         }
@@ -175,7 +175,7 @@ namespace FacadeLayer
                 spStruct[0].Name = "@ClockNo";
                 spStruct[0].Value = Code;
                 spStruct[0].Type = SqlDbType.Int;
-                return dlG.Delete_ClockBase(spStruct);
+                return DLGeneral.Delete_ClockBase(spStruct);
             }
             catch { return false; }
         }
@@ -198,7 +198,7 @@ namespace FacadeLayer
                 spStruct[1].Value = TRT;
                 spStruct[1].Type = SqlDbType.Int;
                 // The TRT row is picked by the pair of clock ID and TRT number, not by its own ID.
-                return dlG.Delete_ClockTRT(spStruct);
+                return DLGeneral.Delete_ClockTRT(spStruct);
             }
             catch { return false; }
         }
@@ -216,7 +216,7 @@ namespace FacadeLayer
                 spStruct[0].Name = "@ClockID";
                 spStruct[0].Value = ClockID;
                 spStruct[0].Type = SqlDbType.Int;
-                return dlG.Delete_CameraClock(spStruct);
+                return DLGeneral.Delete_CameraClock(spStruct);
             }
             catch { return false; }
         }
@@ -255,7 +255,7 @@ namespace FacadeLayer
                 spStruct[4].Value = tag.TagTime;
                 spStruct[4].Type = SqlDbType.NVarChar;
 
-                return dlG.sp_ExecuteSqlNonQuery("sp_InsertErrorLog", spStruct);
+                return DLGeneral.sp_ExecuteSqlNonQuery("sp_InsertErrorLog", spStruct);
             }
             catch { return false; }
         }
@@ -277,7 +277,7 @@ namespace FacadeLayer
                 spStruct[1].Type = SqlDbType.NVarChar;
                 // On any exception null is returned, so callers must check for null before reading
                 // rows.
-                return dlG.tbl_ExecuteSqlScalar("sp_GetErrorLogs", spStruct);
+                return DLGeneral.tbl_ExecuteSqlScalar("sp_GetErrorLogs", spStruct);
             }
             catch { return null; }
         }
@@ -327,7 +327,7 @@ namespace FacadeLayer
 
                 // The scalar is cast to int before gate.ID is set, so if the call or the cast
                 // throws, gate.ID keeps its old value and false is returned.
-                gate.ID = (int)dlG.sp_ExecuteSqlScalar(spName, spStruct, true);
+                gate.ID = (int)DLGeneral.sp_ExecuteSqlScalar(spName, spStruct, true);
                 return true;
 
             }
@@ -346,7 +346,7 @@ namespace FacadeLayer
                 spStruct[0].Name = "@GateID";
                 spStruct[0].Value = GateID;
                 spStruct[0].Type = SqlDbType.Int;
-                return dlG.Delete_Gate(spStruct);
+                return DLGeneral.Delete_Gate(spStruct);
             }
             catch { return false; }
         }
@@ -366,7 +366,7 @@ namespace FacadeLayer
                 spStruct[1].Value = UserID;
                 spStruct[1].Type = SqlDbType.Int;
 
-                return dlG.sp_ExecuteSqlNonQuery("sp_InsertGateUser", spStruct);
+                return DLGeneral.sp_ExecuteSqlNonQuery("sp_InsertGateUser", spStruct);
             }
             catch { return false; }
         }
@@ -385,7 +385,7 @@ namespace FacadeLayer
                 spStruct[1].Name = "@ClockTRTID";
                 spStruct[1].Value = ClockTRTID;
                 spStruct[1].Type = SqlDbType.Int;
-                return dlG.sp_ExecuteSqlNonQuery("sp_InsertClockTRTGate", spStruct);
+                return DLGeneral.sp_ExecuteSqlNonQuery("sp_InsertClockTRTGate", spStruct);
             }
             catch { return false; }
         }
@@ -398,7 +398,7 @@ namespace FacadeLayer
                 spStruct[0].Value = ID;
                 spStruct[0].Type = SqlDbType.Int;
 
-                return dlG.sp_ExecuteSqlNonQuery("sp_DeleteGateUser", spStruct);
+                return DLGeneral.sp_ExecuteSqlNonQuery("sp_DeleteGateUser", spStruct);
             }
             catch { return false; }
         }
@@ -410,7 +410,7 @@ namespace FacadeLayer
                 spStruct[0].Name = "@ID";
                 spStruct[0].Value = ID;
                 spStruct[0].Type = SqlDbType.Int;
-                return dlG.sp_ExecuteSqlNonQuery("sp_DeleteClockTRTGate", spStruct);
+                return DLGeneral.sp_ExecuteSqlNonQuery("sp_DeleteClockTRTGate", spStruct);
             }
             catch { return false; }
         }
@@ -422,7 +422,7 @@ namespace FacadeLayer
                 spStruct[0].Name = "@ID";
                 spStruct[0].Value = gateId;
                 spStruct[0].Type = SqlDbType.Int;
-                return dlG.sp_ExecuteSqlNonQuery("sp_DeleteClockTRTGateByTrt", spStruct);
+                return DLGeneral.sp_ExecuteSqlNonQuery("sp_DeleteClockTRTGateByTrt", spStruct);
             }
             catch { return false; }
         }
@@ -448,7 +448,7 @@ namespace FacadeLayer
                 spSturct[i].Value = ClockID;
                 spSturct[i].Type = SqlDbType.Int;
 
-                return dlG.InsertUserClock(spSturct);
+                return DLGeneral.InsertUserClock(spSturct);
             }
             catch { return false; }
         }
@@ -467,7 +467,7 @@ namespace FacadeLayer
                 spSturct[i].Value = ClockID;
                 spSturct[i].Type = SqlDbType.Int;
 
-                return dlG.DeleteUserClock(spSturct);
+                return DLGeneral.DeleteUserClock(spSturct);
             }
             catch { return false; }
         }
@@ -486,7 +486,7 @@ namespace FacadeLayer
         {
             try
             {
-                return dlG.Update_DataBase_Setting_To_DataBase(settingParam);
+                return DLGeneral.Update_DataBase_Setting_To_DataBase(settingParam);
             }
             catch { return false; }
         }
@@ -510,7 +510,7 @@ namespace FacadeLayer
                 spStruct[0].Name = "@Code";
                 spStruct[0].Value = CustCode;
                 spStruct[0].Type = SqlDbType.Int;
-                return dlG.Check_Use_carperinfo(spStruct);
+                return DLGeneral.Check_Use_carperinfo(spStruct);
             }
             catch { return null; }
         }
@@ -556,7 +556,7 @@ namespace FacadeLayer
 
                 // The type string decides whether the data layer inserts, updates or deletes; the
                 // code it produces comes back through RollDiurationCode.
-                return dlG.Insert_Edit_Delete_RollDiuration(spStruct, type, ref RollDiurationCode);
+                return DLGeneral.Insert_Edit_Delete_RollDiuration(spStruct, type, ref RollDiurationCode);
             }
             catch { return false; }
         }
@@ -611,7 +611,7 @@ namespace FacadeLayer
                 spStruct[8].Value = RlP.DisTime;
                 spStruct[8].Type = SqlDbType.Int;
 
-                return dlG.Insert_Edit_Delete_RollPrice(spStruct, type, ref RollPriceCode);
+                return DLGeneral.Insert_Edit_Delete_RollPrice(spStruct, type, ref RollPriceCode);
             }
             catch { return false; }
         }
@@ -668,7 +668,7 @@ namespace FacadeLayer
                 // ShortcutKey is sent as Char, a fixed-length character type.
                 spStruct[8].Type = SqlDbType.Char;
 
-                return dlG.Insert_Edit_Delete_Roll(spStruct, type, ref RollCode);
+                return DLGeneral.Insert_Edit_Delete_Roll(spStruct, type, ref RollCode);
             }
             catch { return false; }
         }
@@ -726,7 +726,7 @@ namespace FacadeLayer
                 else spStruct[8].Value = 0;
                 spStruct[8].Type = SqlDbType.Bit;
 
-                return dlG.Insert_Edit_Delete_KartdateRoll(spStruct, type, ref CarPrInfoCode);
+                return DLGeneral.Insert_Edit_Delete_KartdateRoll(spStruct, type, ref CarPrInfoCode);
             }
             catch { return false; }
         }
@@ -778,7 +778,7 @@ namespace FacadeLayer
                 spStruct[8].Value = Cust.ReservedPlace;
                 spStruct[8].Type = SqlDbType.Int;
 
-                return dlG.Insert_Edit_Delete_Customer(spStruct, type, ref custCode);
+                return DLGeneral.Insert_Edit_Delete_Customer(spStruct, type, ref custCode);
             }
             catch { return false; }
 
@@ -789,15 +789,15 @@ namespace FacadeLayer
         /// </summary>
         public void Update_Carprinfo_defaultAllFalse(int customerID)
         {
-            dlG.All_Carper_Defualtfalse(customerID);
+            DLGeneral.All_Carper_Defualtfalse(customerID);
         }
         public DataTable Check_kartdateroll_JustUser(string kartId, string date)
         {
-            return dlG.Check_kartdateroll_JustUser(kartId, date);
+            return DLGeneral.Check_kartdateroll_JustUser(kartId, date);
         }
         public void Update_Defult_carprinfo_yes(int customerid)
         {
-            dlG.Update_Defult_carprinfo_yes(customerid);
+            DLGeneral.Update_Defult_carprinfo_yes(customerid);
         }
         /// <summary>
         /// مشخصات خودروي يک متقاضي همراه با شماره خودرو
@@ -867,7 +867,7 @@ namespace FacadeLayer
                 spStruct[12].Value = CrPrfo.ValidPlate;
                 spStruct[12].Type = SqlDbType.Bit;
 
-                return dlG.Insert_Edit_Delete_CarPrInfo(spStruct, type, ref CarPrInfoCode);
+                return DLGeneral.Insert_Edit_Delete_CarPrInfo(spStruct, type, ref CarPrInfoCode);
             }
             catch { return false; }
         }
@@ -885,7 +885,7 @@ namespace FacadeLayer
                 spStruct[0].Value = card;
                 spStruct[0].Type = SqlDbType.Int;
 
-                return dlG.GetCustomerIdByCard(card);
+                return DLGeneral.GetCustomerIdByCard(card);
             }
             catch { return string.Empty; }
         }
@@ -925,7 +925,7 @@ namespace FacadeLayer
                 spStruct[4].Value = Cust.PersonAddress;
                 spStruct[4].Type = SqlDbType.NVarChar;
 
-                return dlG.Insert_Edit_Delete_Customer(spStruct, type, ref CstomerId);
+                return DLGeneral.Insert_Edit_Delete_Customer(spStruct, type, ref CstomerId);
             }
             catch { return false; }
 
@@ -998,7 +998,7 @@ namespace FacadeLayer
                 spStruct[9].Value = (int)recogType;
                 spStruct[9].Type = SqlDbType.Int;
 
-                return dlG.Update_Ioinfo_CarOut(spStruct);
+                return DLGeneral.Update_Ioinfo_CarOut(spStruct);
             }
             catch { return false; }
         }
@@ -1049,7 +1049,7 @@ namespace FacadeLayer
                 spStruct[6].Value = outPic;
                 spStruct[6].Type = SqlDbType.Image;
 
-                return dlG.sp_ExecuteSqlNonQuery("sp_IOInfoTempInsert", spStruct);
+                return DLGeneral.sp_ExecuteSqlNonQuery("sp_IOInfoTempInsert", spStruct);
             }
             catch { return false; }
         }
@@ -1068,7 +1068,7 @@ namespace FacadeLayer
                 spStruct[0].Type = SqlDbType.Int;
                 // Slot 0 holds the entry photo (CarPic) and slot 1 the exit photo (CarPicOut).
                 byte[][] pictures = new byte[2][];
-                DataTable pics = dlG.sp_ExecuteSqlScalar("sp_GetIOInfoPics", spStruct);
+                DataTable pics = DLGeneral.sp_ExecuteSqlScalar("sp_GetIOInfoPics", spStruct);
                 
                     // No rows throws here and the method returns null. A DBNull column, as the exit
                     // photo of a car still inside, leaves its slot null.
@@ -1087,7 +1087,7 @@ namespace FacadeLayer
         /// <returns></returns>
         public int Roll_Kind(int RollID)
         {
-            return dlG.Roll_Kind(RollID);
+            return DLGeneral.Roll_Kind(RollID);
         }
         #endregion
 
@@ -1133,7 +1133,7 @@ namespace FacadeLayer
                 spStruct[7].Name = "@Reserved";
                 spStruct[7].Value = Krt.Reserved;
                 spStruct[7].Type = SqlDbType.Bit;
-                return dlG.Insert_Edit_Delete_Kart(spStruct, type);
+                return DLGeneral.Insert_Edit_Delete_Kart(spStruct, type);
             }
             catch { return false; }
         }
@@ -1154,7 +1154,7 @@ namespace FacadeLayer
                 spStruct[1].Value = 0;
                 spStruct[1].Type = SqlDbType.Int;
 
-                return dlG.InsertLan(spStruct);
+                return DLGeneral.InsertLan(spStruct);
             }
             catch { return false; }
         }
@@ -1170,7 +1170,7 @@ namespace FacadeLayer
                 spStruct[1].Value = Code;
                 spStruct[1].Type = SqlDbType.Int;
 
-                return dlG.UpdateLan(spStruct);
+                return DLGeneral.UpdateLan(spStruct);
             }
             catch { return false; }
         }
@@ -1199,7 +1199,7 @@ namespace FacadeLayer
                 spStruct[4].Name = "@fromTrans";
                 spStruct[4].Value = fromLan;
                 spStruct[4].Type = SqlDbType.NVarChar;
-                return dlG.Insert_UpdateTrans(spStruct);
+                return DLGeneral.Insert_UpdateTrans(spStruct);
             }
             catch { return false; }
         }
@@ -1216,16 +1216,16 @@ namespace FacadeLayer
         /// <returns></returns>
         public DataTable IoInfoOut_Kartno(string kartNo, string plate)
         {
-            return dlG.IoinfoOut_kartno(kartNo, plate);
+            return DLGeneral.IoinfoOut_kartno(kartNo, plate);
         }
         public DataTable IoInfoOut_KartnoNoPlate(string kartNo)
         {
-            return dlG.IoinfoOut_kartnoNoPlate(kartNo);
+            return DLGeneral.IoinfoOut_kartnoNoPlate(kartNo);
         }
 
         public int check_OutKind(int trt)
         {
-            return dlG.check_OutKind(trt);
+            return DLGeneral.check_OutKind(trt);
         }
         #region Roll_Calc
         /// <summary>
@@ -1234,7 +1234,7 @@ namespace FacadeLayer
         /// </summary>
         public DataTable Roll_Diutarion_Cal(int RolID, int CarKind)
         {
-            return dlG.Roll_Diuration_Cal(RolID, CarKind);
+            return DLGeneral.Roll_Diuration_Cal(RolID, CarKind);
         }
 
         #endregion

@@ -24,7 +24,7 @@ namespace FacadeLayer
 
 
 
-                return dlG.Select_CarKind(SqlParams);
+                return DLGeneral.Select_CarKind(SqlParams);
             }
             catch
             {
@@ -44,7 +44,7 @@ namespace FacadeLayer
 
 
 
-                return dlG.Select_City(SqlParams);
+                return DLGeneral.Select_City(SqlParams);
             }
             catch
             {
@@ -67,7 +67,7 @@ namespace FacadeLayer
 
 
 
-                return dlG.Select_RollIOinfo(SqlParams);
+                return DLGeneral.Select_RollIOinfo(SqlParams);
             }
             catch
             {
@@ -90,7 +90,7 @@ namespace FacadeLayer
                 SqlParams[1].Name = "@CarKindID";
                 SqlParams[1].Value = carKindID;
                 SqlParams[1].Type = System.Data.SqlDbType.Int;
-                return dlG.Check_RollDetailUsage(SqlParams);
+                return DLGeneral.Check_RollDetailUsage(SqlParams);
             }
             catch
             {
@@ -110,7 +110,7 @@ namespace FacadeLayer
 
 
 
-                return dlG.Select_RollKartDateRoll(SqlParams);
+                return DLGeneral.Select_RollKartDateRoll(SqlParams);
             }
             catch
             {
@@ -129,7 +129,7 @@ namespace FacadeLayer
 
 
 
-                return dlG.Select_RollSetting(SqlParams);
+                return DLGeneral.Select_RollSetting(SqlParams);
             }
             catch
             {
@@ -148,7 +148,7 @@ namespace FacadeLayer
 
 
 
-                return dlG.Select_CarPrInfo(SqlParams);
+                return DLGeneral.Select_CarPrInfo(SqlParams);
             }
             catch
             {
@@ -168,7 +168,7 @@ namespace FacadeLayer
 
 
 
-                return dlG.Select_Color(SqlParams);
+                return DLGeneral.Select_Color(SqlParams);
             }
             catch
             {
@@ -189,7 +189,7 @@ namespace FacadeLayer
 
 
 
-                return dlG.Delete_CarName(SqlParams);
+                return DLGeneral.Delete_CarName(SqlParams);
             }
             catch
             {
@@ -209,7 +209,7 @@ namespace FacadeLayer
 
 
 
-                return dlG.Delete_CarKind(SqlParams);
+                return DLGeneral.Delete_CarKind(SqlParams);
             }
             catch
             {
@@ -228,7 +228,7 @@ namespace FacadeLayer
 
 
 
-                return dlG.Delete_City(SqlParams);
+                return DLGeneral.Delete_City(SqlParams);
             }
             catch
             {
@@ -251,7 +251,7 @@ namespace FacadeLayer
 
 
 
-                return dlG.Delete_Kart(SqlParams);
+                return DLGeneral.Delete_Kart(SqlParams);
             }
             catch
             {
@@ -270,7 +270,7 @@ namespace FacadeLayer
 
 
 
-                return dlG.Delete_CarPrInfo(SqlParams);
+                return DLGeneral.Delete_CarPrInfo(SqlParams);
             }
             catch
             {
@@ -289,7 +289,7 @@ namespace FacadeLayer
 
 
 
-                return dlG.Delete_KartDateRoll(SqlParams);
+                return DLGeneral.Delete_KartDateRoll(SqlParams);
             }
             catch
             {
@@ -310,7 +310,7 @@ namespace FacadeLayer
 
                 // The data-layer method is Delete_IORecord, spelled with different case from this
                 // wrapper.
-                return dlG.Delete_IORecord(SqlParams);
+                return DLGeneral.Delete_IORecord(SqlParams);
             }
             catch
             {
@@ -329,7 +329,7 @@ namespace FacadeLayer
 
 
 
-                return dlG.Delete_Color(SqlParams);
+                return DLGeneral.Delete_Color(SqlParams);
             }
             catch
             {
@@ -357,7 +357,7 @@ namespace FacadeLayer
 
             // This call is outside the try block, so a data-layer exception reaches the caller
             // instead of returning false.
-            DataTable dtLoc = dlG.Check_KartDate_4Else(SqlParams);
+            DataTable dtLoc = DLGeneral.Check_KartDate_4Else(SqlParams);
             if (dtLoc == null)
                 flag = true;
             else if (dtLoc.Rows.Count == 0)
@@ -425,7 +425,7 @@ namespace FacadeLayer
 
             // Only the first column of the first row is read. A non-numeric value there throws,
             // because this method has no catch.
-            DataTable dtLoc = dlG.sp_ExecuteSqlScalar("sp_RollForClockIn", SqlParams);
+            DataTable dtLoc = DLGeneral.sp_ExecuteSqlScalar("sp_RollForClockIn", SqlParams);
             if (dtLoc != null)
                 if (dtLoc.Rows.Count > 0)
                     minCode = Convert.ToInt32(dtLoc.Rows[0][0].ToString());
@@ -437,18 +437,18 @@ namespace FacadeLayer
         /// </summary>
         public string SelectSettingObj(string SettingName)
         {
-            return dlG.SelectSettingObj(SettingName);
+            return DLGeneral.SelectSettingObj(SettingName);
         }
         public void updateSettingObject(string Name, string value)
         {
-            dlG.UpdateSettingObj(Name, value);
+            DLGeneral.UpdateSettingObj(Name, value);
         }
         /// <summary>
         /// This overload passes an int, so the data layer chooses its own int overload.
         /// </summary>
         public void updateSettingObject(string Name, int value)
         {
-            dlG.UpdateSettingObj(Name, value);
+            DLGeneral.UpdateSettingObj(Name, value);
         }
     }
 }

@@ -20,7 +20,7 @@ namespace FacadeLayer
         /// <returns>جدول اطلاعات</returns>
         public DataTable ioinfo_changpelak(int CarPrinfoId)
         {
-            return dlG.ioinfo_changpelak(CarPrinfoId);
+            return DLGeneral.ioinfo_changpelak(CarPrinfoId);
         }
 
 
@@ -30,7 +30,7 @@ namespace FacadeLayer
         /// <returns>جدول نتایج محاسبه</returns>
         public DataTable Roll_Price_Cal(int RollID, int CarKind)
         {
-            return dlG.Roll_Price_Cal(RollID, CarKind);
+            return DLGeneral.Roll_Price_Cal(RollID, CarKind);
         }
 
         /// <summary>
@@ -160,7 +160,7 @@ namespace FacadeLayer
 
                 // -- ارسال به بانک
 
-                return dlG.Insert_Edit_Delete_IoInfo(SqlPar, type, ref IoCode);
+                return DLGeneral.Insert_Edit_Delete_IoInfo(SqlPar, type, ref IoCode);
             }
             catch
             {
@@ -282,7 +282,7 @@ namespace FacadeLayer
 
                 // -- ارسال به بانک
 
-                return dlG.Insert_Edit_Delete_IoInfo1(SqlPar, type, ref IoCode);
+                return DLGeneral.Insert_Edit_Delete_IoInfo1(SqlPar, type, ref IoCode);
             }
             catch
             {
@@ -300,7 +300,7 @@ namespace FacadeLayer
         /// <returns>جدول تعرفه های یافت شده</returns>
         public DataTable CheckValidPrice_Carkind(int RoolId, int CarkindId)
         {
-            return dlG.Check_Price_CarKind(RoolId, CarkindId);
+            return DLGeneral.Check_Price_CarKind(RoolId, CarkindId);
         }
         /// <summary>
         /// از این تابع برای فراخوانی چک کردن تعرفه خودرو و حالت ویرایش
@@ -312,7 +312,7 @@ namespace FacadeLayer
         /// <returns>جدول تعرفه های یافت شده</returns>
         public DataTable CheckValidPrice_Carkind_Edit(int RoolId, int CarkindId, int Code)
         {
-            return dlG.Check_Price_CarKind_Edit(RoolId, CarkindId, Code);
+            return DLGeneral.Check_Price_CarKind_Edit(RoolId, CarkindId, Code);
         }
         /// <summary>
         /// از این تابع برای فراخوانی چک کردن مدت زمان خودرو
@@ -323,7 +323,7 @@ namespace FacadeLayer
         /// <returns>جدول مدت زمان های یافت شده</returns>
         public DataTable CheckValidDiuratin_carkind(int RoolId, int CarkindId)
         {
-            return dlG.Check_Diuration_KarKind(RoolId, CarkindId);
+            return DLGeneral.Check_Diuration_KarKind(RoolId, CarkindId);
         }
         /// <summary>
         /// از این تابع برای فراخوانی چک کردن مدت زمان خودرو
@@ -335,7 +335,7 @@ namespace FacadeLayer
         /// <returns>جدول مدت زمان های یافت شده</returns>
         public DataTable CheckValidDiuratin_carkindEdit(int RoolId, int CarkindId, int DuCode)
         {
-            return dlG.Check_Diuration_KarKindEdit(RoolId, CarkindId, DuCode);
+            return DLGeneral.Check_Diuration_KarKindEdit(RoolId, CarkindId, DuCode);
         }
 
         #region آیا کارت موجود عضو مشتری ها هست
@@ -353,7 +353,7 @@ namespace FacadeLayer
                 return false;
             bool ret = false;
             DataTable dt;
-            dt = dlG.Check_Index_Kart(KartNo);
+            dt = DLGeneral.Check_Index_Kart(KartNo);
             // The result is true only when the lookup returns null, and false whenever any table
             // comes back, even an empty one.
             if (dt != null)
@@ -395,7 +395,7 @@ namespace FacadeLayer
                 _SqlPar[2].Value = date;
                 _SqlPar[2].Type = SqlDbType.Char;
 
-                b = dlG.check_kartTime_Valid_now(_SqlPar);
+                b = DLGeneral.check_kartTime_Valid_now(_SqlPar);
             }
             catch
             {
@@ -429,7 +429,7 @@ namespace FacadeLayer
                 _SqlPar[2].Name = "@Enddate";
                 _SqlPar[2].Value = Enddate;
                 _SqlPar[2].Type = SqlDbType.Char;
-                b = dlG.Check_Vali_Kartdate(_SqlPar);
+                b = DLGeneral.Check_Vali_Kartdate(_SqlPar);
             }
             catch
             {
@@ -475,7 +475,7 @@ namespace FacadeLayer
             SqlPar[2].Type = SqlDbType.Int;
 
             DataTable dt;
-            dt = dlG.Check_NameCust_key(SqlPar);
+            dt = DLGeneral.Check_NameCust_key(SqlPar);
             // The result is true only when the lookup returns null. A returned table, even an
             // empty one, gives false.
             if (dt == null)
@@ -488,7 +488,7 @@ namespace FacadeLayer
         {
             bool ret = false;
             DataTable dt = new DataTable();
-            dt = dlG.Check_Kart_OutByPlate(KartNo, i);
+            dt = DLGeneral.Check_Kart_OutByPlate(KartNo, i);
             // The result is true only when the lookup returns null.
             if (dt == null)
                 ret = true;
@@ -499,7 +499,7 @@ namespace FacadeLayer
 
         public bool Check_MemberPlate(string KartNo)
         {
-            DataTable dt = dlG.Check_MemberPlate(KartNo);
+            DataTable dt = DLGeneral.Check_MemberPlate(KartNo);
             // Unlike its neighbours, this treats both null and a table with no rows as true.
             if (dt == null || dt.Rows.Count < 1) return true;
             return false;
@@ -510,7 +510,7 @@ namespace FacadeLayer
         {
             bool ret = false;
             DataTable dt = new DataTable();
-            dt = dlG.Check_Kart_Out(KartNo, i);
+            dt = DLGeneral.Check_Kart_Out(KartNo, i);
             // The result is true only when the lookup returns null.
             if (dt == null)
                 ret = true;
@@ -543,7 +543,7 @@ namespace FacadeLayer
             DataTable dt;
             // Both a null result and a table with no rows give true. Only a table with at least
             // one row gives false.
-            dt = dlG.sp_ExecuteSqlScalar("sp_Check_carprinfo_pelakKey", SqlPar);
+            dt = DLGeneral.sp_ExecuteSqlScalar("sp_Check_carprinfo_pelakKey", SqlPar);
             if (dt != null)
             {
                 if (dt.Rows.Count == 0) ret = true;
@@ -587,7 +587,7 @@ namespace FacadeLayer
             SqlPar[5].Type = SqlDbType.Int;
 
 
-            return dlG.check_IOInthisTime(SqlPar);
+            return DLGeneral.check_IOInthisTime(SqlPar);
 
 
 
@@ -609,7 +609,7 @@ namespace FacadeLayer
                 SqlPar[0].Value = rollId;
                 SqlPar[0].Type = SqlDbType.Int;
 
-                DataTable dt = dlG.Check_roll_hasprice(SqlPar);
+                DataTable dt = DLGeneral.Check_roll_hasprice(SqlPar);
                 // A null result gives true and any table gives false. An exception also gives
                 // false.
                 if (dt == null) return true; return false;
@@ -636,7 +636,7 @@ namespace FacadeLayer
             _SqlPar[0].Name = "@Code";
             _SqlPar[0].Type = SqlDbType.Int;
             _SqlPar[0].Value = CustId;
-            return dlG.sp_ExecuteSqlScalar("sp_CarKindDisplay_ForCustRoll", _SqlPar);
+            return DLGeneral.sp_ExecuteSqlScalar("sp_CarKindDisplay_ForCustRoll", _SqlPar);
         }
         #endregion
         #region Retum_carkind_Roll
@@ -650,7 +650,7 @@ namespace FacadeLayer
             _SqlPar[0].Name = "@RollId";
             _SqlPar[0].Type = SqlDbType.Int;
             _SqlPar[0].Value = RollId;
-            return dlG.sp_ExecuteSqlScalar("sp_CarKindDisplay_ForRoll", _SqlPar);
+            return DLGeneral.sp_ExecuteSqlScalar("sp_CarKindDisplay_ForRoll", _SqlPar);
         }
         #endregion
         #region update_carkind_customer
@@ -672,7 +672,7 @@ namespace FacadeLayer
             _SqlPar[1].Value = Carkindid;
             // The returned table is not used. The call is made only for its effect in the
             // database.
-            DataTable dt = dlG.sp_ExecuteSqlScalar("sp_update_Carprinfo_carkind", _SqlPar);
+            DataTable dt = DLGeneral.sp_ExecuteSqlScalar("sp_update_Carprinfo_carkind", _SqlPar);
         }
 
 
@@ -728,7 +728,7 @@ namespace FacadeLayer
 
                 // The type string goes through to the data layer unchanged. Any exception while
                 // building the parameters gives false.
-                return dlG.Insert_Edit_Delete_StolenCar(SqlPar, type);
+                return DLGeneral.Insert_Edit_Delete_StolenCar(SqlPar, type);
             }
             catch
             {
@@ -748,7 +748,7 @@ namespace FacadeLayer
             bool ret = true;
             try
             {
-                DataTable dt = dlG.Check_StolenCar(carp);
+                DataTable dt = DLGeneral.Check_StolenCar(carp);
                 if (dt == null)
                     ret = true;
                 else
@@ -773,7 +773,7 @@ namespace FacadeLayer
         {
             bool ret = false;
             DataTable dt = new DataTable();
-            dt = dlG.Check_Roll4kind_Diu(rollid, kindid);
+            dt = DLGeneral.Check_Roll4kind_Diu(rollid, kindid);
             // This check uses the opposite convention to the Check_* methods above. It is true
             // only when at least one row is returned, and both null and empty give false.
             if (dt == null) ret = false;
@@ -793,7 +793,7 @@ namespace FacadeLayer
         {
             bool ret = false;
             DataTable dt = new DataTable();
-            dt = dlG.Check_Roll4kind_pric(rollid, kindid);
+            dt = DLGeneral.Check_Roll4kind_pric(rollid, kindid);
             // The convention is the same as check_roll4kind_Diuration: true only when rows exist.
             if (dt == null) ret = false;
             else
@@ -815,7 +815,7 @@ namespace FacadeLayer
             DataTable dt = new DataTable();
             // This reads "Code" from the first row only, and no exception is caught here. An
             // empty non-null table throws when row 0 is read.
-            dt = dlG.Check_Kart_Out(KartNo, i);
+            dt = DLGeneral.Check_Kart_Out(KartNo, i);
             if (dt == null)
                 ret = 0;
             else ret = Convert.ToInt32(dt.Rows[0]["Code"].ToString());
@@ -828,7 +828,7 @@ namespace FacadeLayer
         /// <param name="RollId">کد قانون</param>
         public int roll_TopMin(int RollId)
         {
-            return dlG.Roll_Topmin(RollId);
+            return DLGeneral.Roll_Topmin(RollId);
         }
         /// <summary>
         ///  از این تابع برای فراخوانی حداقل زمان پارک برای قانون استفاده می شود
@@ -836,7 +836,7 @@ namespace FacadeLayer
         /// <param name="RollId">کد قانون</param>
         public int roll_LessMin(int RollId)
         {
-            return dlG.Roll_Lessmin(RollId);
+            return DLGeneral.Roll_Lessmin(RollId);
         }
         /// <summary>
         ///  از این تابع برای فراخوانی مهلت پارک برای قانون استفاده می شود
@@ -844,7 +844,7 @@ namespace FacadeLayer
         /// <param name="RollId">کد قانون</param>
         public int Roll_Raiegan(int RollId)
         {
-            return dlG.Roll_Raiegan(RollId);
+            return DLGeneral.Roll_Raiegan(RollId);
         }
         #region Roll_hourMax_input
         /// <summary>
@@ -854,7 +854,7 @@ namespace FacadeLayer
         /// <param name="CarKindId">کد نوع خودرو مورد نظر</param>
         public DataTable Roll_HourMax_input(int RollId, int CarKindId)
         {
-            return dlG.Roll_HourMax_input(RollId, CarKindId);
+            return DLGeneral.Roll_HourMax_input(RollId, CarKindId);
         }
         #endregion
         #region Update_exitCar
@@ -872,7 +872,7 @@ namespace FacadeLayer
                 SqlPar[0].Value = Code;
                 SqlPar[0].Type = SqlDbType.Int;
 
-                return dlG.UPdate_exitCar(SqlPar);
+                return DLGeneral.UPdate_exitCar(SqlPar);
             }
             catch
             {
@@ -891,7 +891,7 @@ namespace FacadeLayer
             int ret = 0;
             DataTable dt = new DataTable();
             // The first column of the first row is converted with Convert.ToInt32.
-            dt = dlG.Check_IO_Clock(ClockNo);
+            dt = DLGeneral.Check_IO_Clock(ClockNo);
             if (dt == null)
                 ret = 0;
             else ret = Convert.ToInt32(dt.Rows[0][0].ToString());
@@ -904,7 +904,7 @@ namespace FacadeLayer
         {
             try
             {
-                object obj = dlG.ExecuteSqlScalar("sp_ReturnCountCarIn");
+                object obj = DLGeneral.ExecuteSqlScalar("sp_ReturnCountCarIn");
                 // Both null and DBNull from the scalar call are reported as "0". Any exception is
                 // reported as "0" too.
                 if ((obj != DBNull.Value) && (obj != null))
@@ -924,7 +924,7 @@ namespace FacadeLayer
         {
             try
             {
-                object obj = dlG.ExecuteSqlScalar("sp_ReturnCountCarInNotReserved");
+                object obj = DLGeneral.ExecuteSqlScalar("sp_ReturnCountCarInNotReserved");
                 // Null, DBNull and exceptions are all reported as "0".
                 if ((obj != DBNull.Value) && (obj != null))
                     return obj.ToString();
@@ -948,7 +948,7 @@ namespace FacadeLayer
             DataTable dt = new DataTable();
             // The first cell of the first row is read and converted with Convert.ToInt32. A null
             // table gives 0, but an empty table throws.
-            dt = dlG.File_CarPrinf(KartID);
+            dt = DLGeneral.File_CarPrinf(KartID);
             if (dt == null)
                 ret = 0;
             else ret = Convert.ToInt32(dt.Rows[0][0].ToString());
@@ -961,7 +961,7 @@ namespace FacadeLayer
         /// <returns>ترو در صورت وارد کردن پلاک خودرو</returns>
         public bool Need_Pelak()
         {
-            return dlG.Need_Pelak();
+            return DLGeneral.Need_Pelak();
         }
         #region Check_isCust_kart
         /// <summary>
@@ -972,7 +972,7 @@ namespace FacadeLayer
         /// <returns>جدول اطلاعات مشتری</returns>
         public DataTable Check_isCustomer(string kartId, string SpName)
         {
-            return dlG.Check_isCustomer(kartId, SpName);
+            return DLGeneral.Check_isCustomer(kartId, SpName);
         }
         /// <summary>
         /// از این تابع برای فراخوانی چک کردن اعتبار کارد خودرو استفاده می شود
@@ -983,7 +983,7 @@ namespace FacadeLayer
         /// <returns>جدول اطلاعات اعتبار کارد</returns>
         public DataTable Check_kartdateroll_who(string kartId, string date, string SpName)
         {
-            return dlG.Check_kartdateroll_code(kartId, date, SpName);
+            return DLGeneral.Check_kartdateroll_code(kartId, date, SpName);
         }
         #endregion
         ///<summary>
@@ -995,7 +995,7 @@ namespace FacadeLayer
         /// <returns>در صورت خطا مقدار نال باز گردانده می شود</returns>
         public DataTable GetCardExitInfo(string cardNo, string date, string time)
         {
-            return dlG.GetCardExitInfo(cardNo, date, time);
+            return DLGeneral.GetCardExitInfo(cardNo, date, time);
         }
 
         /// <summary>
@@ -1007,7 +1007,7 @@ namespace FacadeLayer
         /// <returns>در صورت خطا مقدار 0 باز گردانده می شود</returns>
         public int GetIOInfoCode(string cardNo, string date, string time)
         {
-            return dlG.GetIOInfoCode(cardNo, date, time);
+            return DLGeneral.GetIOInfoCode(cardNo, date, time);
         }
 
         /// <summary>
@@ -1018,7 +1018,7 @@ namespace FacadeLayer
         /// <returns>در صورت موفقیت مقدار ترو باز گردانده می شود</returns>
         public bool Update_IoInfo_Pic(int code, Byte[] carPic)
         {
-            return dlG.Update_IoInfo_Pic(code, carPic);
+            return DLGeneral.Update_IoInfo_Pic(code, carPic);
         }
 
         /// <summary>
@@ -1029,7 +1029,7 @@ namespace FacadeLayer
         /// <returns>در صورت موفقیت مقدار ترو باز گردانده می شود</returns>
         public bool UpdateCarPrInfoCode(int ioInfoCode, int carPrInfoCode)
         {
-            return dlG.UpdateCarPrInfoCode(ioInfoCode, carPrInfoCode);
+            return DLGeneral.UpdateCarPrInfoCode(ioInfoCode, carPrInfoCode);
         }
 
         #region Check_isCust_kart
@@ -1040,7 +1040,7 @@ namespace FacadeLayer
         /// 
         public DataTable Check_kartdateroll_infocust(int CustCode)
         {
-            return dlG.Check_kartdateroll_infocust(CustCode);
+            return DLGeneral.Check_kartdateroll_infocust(CustCode);
         }
         #endregion
         #region Check_CarPrinfo_who
@@ -1052,7 +1052,7 @@ namespace FacadeLayer
         ///  
         public DataTable Check_CarPrinfo_who(int CustomerId)
         {
-            return dlG.Check_Carpriondo_Who(CustomerId);
+            return DLGeneral.Check_Carpriondo_Who(CustomerId);
         }
         #endregion
         /// <summary>
@@ -1062,7 +1062,7 @@ namespace FacadeLayer
         ///<returns>نمایش اطلاعات کلیه خودرو های مشتری</returns> 
         public DataTable Display_carperinfo_4customer(int CustomerId)
         {
-            return dlG.Display_carperinfo_4customer(CustomerId);
+            return DLGeneral.Display_carperinfo_4customer(CustomerId);
         }
 
 
@@ -1075,26 +1075,26 @@ namespace FacadeLayer
         ///<returns>جدول کلیه تکست باکس های مربوط</returns> 
         public DataTable Dispaly_AllTranslat_FormLabel(int LanCode, string FormName)
         {
-            return dlG.Dispaly_AllTranslat_FormLabel(LanCode, FormName);
+            return DLGeneral.Dispaly_AllTranslat_FormLabel(LanCode, FormName);
         }
         #endregion
         #region  DisplayAllKart
         public DataTable DisplayAllKart()
         {
-            return dlG.sp_tblSelectSqlSrvRows("sp_KartDisplay");
+            return DLGeneral.sp_tblSelectSqlSrvRows("sp_KartDisplay");
         }
         #endregion
         #region  checkkartno
         public DataTable checkkartno(string no)
         {
-            return dlG.checkKartvalid(no);
+            return DLGeneral.checkKartvalid(no);
         }
         #endregion
        
         #region Display_CarPrinfo_ChangPlak_Isuser
         public DataTable Display_CarPrinfo_ChangPlak_Isuser(int CarPrInfoId)
         {
-            return dlG.Display_CarPrinfo_ChangPlak_Isuser(CarPrInfoId);
+            return DLGeneral.Display_CarPrinfo_ChangPlak_Isuser(CarPrInfoId);
         }
         #endregion
         /// <summary>
@@ -1106,7 +1106,7 @@ namespace FacadeLayer
         {
             int ret = 0;
             // A null table or an empty first cell both give 0.
-            DataTable dt = dlG.FindINterForOut(KartId);
+            DataTable dt = DLGeneral.FindINterForOut(KartId);
             if (dt == null)
             {
                 ret = 0;
@@ -1119,7 +1119,7 @@ namespace FacadeLayer
         }
         public DataTable FindDateTimeInter(int IOCODE)
         {
-           return dlG.Give_date_time_inter(IOCODE);
+           return DLGeneral.Give_date_time_inter(IOCODE);
         }
         #region Check_TimeKartValid
         /// <summary>
@@ -1133,7 +1133,7 @@ namespace FacadeLayer
             bool ret = false;
             // BeginTime and EndTime are read from the first settings row. A null settings table
             // gives false.
-            DataTable dt = dlG.GetDataBaseSetting();
+            DataTable dt = DLGeneral.GetDataBaseSetting();
 
             if (dt == null)
                 ret = false;
@@ -1182,7 +1182,7 @@ namespace FacadeLayer
                 _SqlPar[0].Name = "@Name";
                 _SqlPar[0].Value = name;
                 _SqlPar[0].Type = SqlDbType.NVarChar;
-                return dlG.InsertCarKind(_SqlPar);
+                return DLGeneral.InsertCarKind(_SqlPar);
             }
             catch
             {
@@ -1206,7 +1206,7 @@ namespace FacadeLayer
                 _SqlPar[0].Type = SqlDbType.NVarChar;
                 // This calls the stored procedure by name. An exception while building the
                 // parameter gives false.
-                return dlG.sp_ExecuteSqlNonQuery("sp_InsertColor", _SqlPar);
+                return DLGeneral.sp_ExecuteSqlNonQuery("sp_InsertColor", _SqlPar);
             }
             catch
             {
@@ -1228,7 +1228,7 @@ namespace FacadeLayer
                 _SqlPar[0].Name = "@Name";
                 _SqlPar[0].Value = name;
                 _SqlPar[0].Type = SqlDbType.NVarChar;
-                return dlG.sp_ExecuteSqlNonQuery("sp_InsertCity", _SqlPar);
+                return DLGeneral.sp_ExecuteSqlNonQuery("sp_InsertCity", _SqlPar);
             }
             catch
             {
@@ -1250,7 +1250,7 @@ namespace FacadeLayer
                 _SqlPar[0].Name = "@Name";
                 _SqlPar[0].Value = name;
                 _SqlPar[0].Type = SqlDbType.NVarChar;
-                return dlG.sp_ExecuteSqlNonQuery("sp_InsertCar", _SqlPar);
+                return DLGeneral.sp_ExecuteSqlNonQuery("sp_InsertCar", _SqlPar);
             }
             catch
             {
@@ -1282,7 +1282,7 @@ namespace FacadeLayer
                 SqlPar[1].Value = Code;
                 SqlPar[1].Type = SqlDbType.Int;
 
-                return dlG.Update_carName(SqlPar);
+                return DLGeneral.Update_carName(SqlPar);
             }
             catch
             {
@@ -1314,7 +1314,7 @@ namespace FacadeLayer
                 SqlPar[1].Value = Code;
                 SqlPar[1].Type = SqlDbType.Int;
 
-                return dlG.Update_carKind(SqlPar);
+                return DLGeneral.Update_carKind(SqlPar);
             }
             catch
             {
@@ -1344,7 +1344,7 @@ namespace FacadeLayer
                 SqlPar[1].Type = SqlDbType.Int;
                 // The remaining value goes in as "@R". The parameter names must match the stored
                 // procedure's.
-                return dlG.Update_kartdateroll_reminV(SqlPar);
+                return DLGeneral.Update_kartdateroll_reminV(SqlPar);
             }
             catch
             {
@@ -1374,7 +1374,7 @@ namespace FacadeLayer
                 SqlPar[1].Name = "@YN";
                 SqlPar[1].Value = YN;
                 SqlPar[1].Type = SqlDbType.Bit;
-                return dlG.Update_Setting(SqlPar);
+                return DLGeneral.Update_Setting(SqlPar);
             }
             catch
             {
@@ -1403,7 +1403,7 @@ namespace FacadeLayer
                 SqlPar[1].Name = "@Code";
                 SqlPar[1].Value = Code;
                 SqlPar[1].Type = SqlDbType.Int;
-                return dlG.Update_City(SqlPar);
+                return DLGeneral.Update_City(SqlPar);
             }
             catch
             {
@@ -1461,7 +1461,7 @@ namespace FacadeLayer
                 SqlPar[7].Value = Time;
                 SqlPar[7].Type = SqlDbType.Char;
 
-                return dlG.Update_Iorecord(SqlPar);
+                return DLGeneral.Update_Iorecord(SqlPar);
             }
             catch
             {
@@ -1493,7 +1493,7 @@ namespace FacadeLayer
                 SqlPar[1].Value = Code;
                 SqlPar[1].Type = SqlDbType.Int;
 
-                return dlG.Update_Color(SqlPar);
+                return DLGeneral.Update_Color(SqlPar);
             }
             catch
             {
@@ -1517,7 +1517,7 @@ namespace FacadeLayer
                 SqlPar[0].Name = "@Code";
                 SqlPar[0].Value = Code;
                 SqlPar[0].Type = SqlDbType.Int;
-                return dlG.Select_CarName(SqlPar);
+                return DLGeneral.Select_CarName(SqlPar);
             }
             catch
             {
@@ -1540,7 +1540,7 @@ namespace FacadeLayer
                 SqlPar[0].Type = SqlDbType.Char;
                 // The card code is sent as Char, in the same way as the other card lookups in this
                 // class.
-                return dlG.Select_kart(SqlPar);
+                return DLGeneral.Select_kart(SqlPar);
             }
             catch
             {
@@ -1575,7 +1575,7 @@ namespace FacadeLayer
                 SqlPar[0].Name = "@ClockNo";
                 SqlPar[0].Value = Code;
                 SqlPar[0].Type = SqlDbType.Int;
-                return dlG.Select_Clock(SqlPar);
+                return DLGeneral.Select_Clock(SqlPar);
             }
             catch
             {

@@ -48,10 +48,6 @@ namespace FacadeLayer
 		private static DataAccessLayer.DL_General _dlG;
 
 		/// <summary>
-		/// The same DL_General as DLGeneral, under the name the other parts use
-		/// </summary>
-		private static DataAccessLayer.DL_General dlG { get { return DLGeneral; } }
-		/// <summary>
 		/// Event Object for logging queryies that Insert,delete or update
 		/// </summary>
 		private static CommonLayer.Event _e;

@@ -186,17 +186,17 @@ BEGIN
     WHERE kd.KartId = KartId ORDER BY kd.Enabled DESC, kd.Code DESC, cp.`Default` DESC, cp.Code LIMIT 1;
 END //
 
--- The card's records whose IsExit is i: with i = 0, its open entry.
-CREATE OR REPLACE PROCEDURE sp_Check_Kart_Out(KartId VARCHAR(50), i INT)
+-- The card's records with the given IsExit: with 0, its open entry.
+CREATE OR REPLACE PROCEDURE sp_Check_Kart_Out(KartId VARCHAR(50), isExit INT)
 BEGIN
-    SELECT * FROM tbl_ioinfo io WHERE io.KartId = KartId AND io.IsExit = i ORDER BY io.Code DESC;
+    SELECT * FROM tbl_ioinfo io WHERE io.KartId = KartId AND io.IsExit = isExit ORDER BY io.Code DESC;
 END //
 
 -- As sp_Check_Kart_Out, found through the plate of the record's car.
-CREATE OR REPLACE PROCEDURE sp_Check_Kart_OutByPlate(KartId VARCHAR(50), i INT)
+CREATE OR REPLACE PROCEDURE sp_Check_Kart_OutByPlate(KartId VARCHAR(50), isExit INT)
 BEGIN
     SELECT io.* FROM tbl_ioinfo io JOIN tbl_carprinfo cp ON cp.Code = io.CarPrInfoId
-    WHERE cp.NewPelakPattern = KartId AND io.IsExit = i ORDER BY io.Code DESC;
+    WHERE cp.NewPelakPattern = KartId AND io.IsExit = isExit ORDER BY io.Code DESC;
 END //
 
 -- The cars registered for the customer who holds the card.

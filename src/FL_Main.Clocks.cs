@@ -360,62 +360,62 @@ namespace FacadeLayer
         /// <summary>
         /// Writes all thirteen lane settings in one call. Enum values are sent as their int codes.
         /// </summary>
-        public bool UpdateClockTrt(ClockTRT newDeatil)
+        public bool UpdateClockTrt(ClockTRT newDetail)
         {
             try
             {
                 SqlParamStruct[] pars = sqlPar.GetInstance(13);
 
                 pars[0].Name = "@TRT";
-                pars[0].Value = newDeatil.TRT;
+                pars[0].Value = newDetail.TRT;
                 pars[0].Type = SqlDbType.Int;
 
                 pars[1].Name = "@IsActive";
-                pars[1].Value = newDeatil.IsActive;
+                pars[1].Value = newDetail.IsActive;
                 pars[1].Type = SqlDbType.Bit;
 
                 pars[2].Name = "@TRTName";
-                pars[2].Value = newDeatil.TRTName;
+                pars[2].Value = newDetail.TRTName;
                 pars[2].Type = SqlDbType.NVarChar;
 
                 pars[3].Name = "@IOType";
-                pars[3].Value = (int)newDeatil.IOType;
+                pars[3].Value = (int)newDetail.IOType;
                 pars[3].Type = SqlDbType.Int;
 
                 pars[4].Name = "@CostType";
-                pars[4].Value = (int)newDeatil.CostType;
+                pars[4].Value = (int)newDetail.CostType;
                 pars[4].Type = SqlDbType.Int;
 
                 pars[5].Name = "@AllowedCarType";
-                pars[5].Value = (int)newDeatil.AllowedCarType;
+                pars[5].Value = (int)newDetail.AllowedCarType;
                 pars[5].Type = SqlDbType.Int;
 
                 pars[6].Name = "@ID";
-                pars[6].Value = newDeatil.ID;
+                pars[6].Value = newDetail.ID;
                 pars[6].Type = SqlDbType.Int;
 
                 pars[7].Name = "@DualID";
-                pars[7].Value = newDeatil.DualID;
+                pars[7].Value = newDetail.DualID;
                 pars[7].Type = SqlDbType.Int;
 
                 pars[8].Name = "@RecognitionType";
-                pars[8].Value = newDeatil.Recognitiontype;
+                pars[8].Value = newDetail.Recognitiontype;
                 pars[8].Type = SqlDbType.Int;
 
                 pars[9].Name = "@RecognitionTypeNonMember";
-                pars[9].Value = newDeatil.RecognitionTypeForNonMember;
+                pars[9].Value = newDetail.RecognitionTypeForNonMember;
                 pars[9].Type = SqlDbType.Int;
 
                 pars[10].Name = "@AutoKhorouj";
-                pars[10].Value = newDeatil.AutoKhorouj;
+                pars[10].Value = newDetail.AutoKhorouj;
                 pars[10].Type = SqlDbType.Bit;
 
                 pars[11].Name = "@IsRegOnWinKart";
-                pars[11].Value = newDeatil.IsRegOnWinKart;
+                pars[11].Value = newDetail.IsRegOnWinKart;
                 pars[11].Type = SqlDbType.Bit;
 
                 pars[12].Name = "@WinKartCode";
-                pars[12].Value = newDeatil.WinKartCode;
+                pars[12].Value = newDetail.WinKartCode;
                 pars[12].Type = SqlDbType.Int;
 
                 return DLGeneral.Update_ClockTCPDetail(pars);
@@ -784,7 +784,7 @@ namespace FacadeLayer
             return DT_ClockTRT;
         }
 
-        public bool InsertClockObject(CommonLayer.Classes.Clock.ClockBase newCLock)
+        public bool InsertClockObject(CommonLayer.Classes.Clock.ClockBase newClock)
         {
             try
             {
@@ -792,88 +792,88 @@ namespace FacadeLayer
                 var counter = 0;
                 var pars = sqlPar.GetInstance(9);
                 pars[counter].Name = "@ProtocolType";
-                pars[counter].Value = (int)newCLock.ProtocolType;
+                pars[counter].Value = (int)newClock.ProtocolType;
                 pars[counter].Type = SqlDbType.Int;
 
                 counter++;
                 pars[counter].Name = "@WaitBeforRead";
-                pars[counter].Value = newCLock.WaitBeforRead;
+                pars[counter].Value = newClock.WaitBeforRead;
                 pars[counter].Type = SqlDbType.Int;
 
                 counter++;
                 pars[counter].Name = "@ReadTimeOut";
-                pars[counter].Value = newCLock.ReadTimeOut;
+                pars[counter].Value = newClock.ReadTimeOut;
                 pars[counter].Type = SqlDbType.Int;
 
                 counter++;
                 pars[counter].Name = "@WriteTimeOut";
-                pars[counter].Value = newCLock.WriteTimeOut;
+                pars[counter].Value = newClock.WriteTimeOut;
                 // The index is fixed at 3 here; that is the same slot counter points to at this
                 // step.
                 pars[3].Type = SqlDbType.Int;
 
                 counter++;
                 pars[counter].Name = "@IsActive";
-                pars[counter].Value = newCLock.IsActive;
+                pars[counter].Value = newClock.IsActive;
                 pars[counter].Type = SqlDbType.Bit;
 
                 counter++;
                 pars[counter].Name = "@ClockName";
-                pars[counter].Value = newCLock.ClockName;
+                pars[counter].Value = newClock.ClockName;
                 pars[counter].Type = SqlDbType.NVarChar;
 
                 counter++;
                 pars[counter].Name = "@ConnectionType";
-                pars[counter].Value = (int)newCLock.ConnectionType;
+                pars[counter].Value = (int)newClock.ConnectionType;
                 pars[counter].Type = SqlDbType.Int;
 
                 counter++;
                 pars[counter].Name = "@IsPCCheck";
-                pars[counter].Value = newCLock.IsPCCheck;
+                pars[counter].Value = newClock.IsPCCheck;
                 pars[counter].Type = SqlDbType.Bit;
 
                 counter++;
                 pars[counter].Name = "@IsOpenCommand";
-                pars[counter].Value = newCLock.IsOpenCommand;
+                pars[counter].Value = newClock.IsOpenCommand;
                 pars[counter].Type = SqlDbType.Bit;
 
 
-                if (newCLock.ConnectionType == CL_Enums.ClockConnectionType.TCP)
+                if (newClock.ConnectionType == CL_Enums.ClockConnectionType.TCP)
                 {
                     counter++;
                     sqlPar.AddOne(ref pars);
                     pars[counter].Name = "@IP";
-                    pars[counter].Value = ((ClockTCP)newCLock).IP;
+                    pars[counter].Value = ((ClockTCP)newClock).IP;
                     pars[counter].Type = SqlDbType.NVarChar;
 
                     counter++;
                     sqlPar.AddOne(ref pars);
                     pars[counter].Name = "@PortNo";
-                    pars[counter].Value = ((ClockTCP)newCLock).PortNo;
+                    pars[counter].Value = ((ClockTCP)newClock).PortNo;
                     pars[counter].Type = SqlDbType.Int;
 
                     spName = "sp_InsertClockTCP";
                 }
 
-                if (newCLock.ConnectionType == CL_Enums.ClockConnectionType.Serial)
+                if (newClock.ConnectionType == CL_Enums.ClockConnectionType.Serial)
                 {
                     counter++;
                     sqlPar.AddOne(ref pars);
                     pars[counter].Name = "@Parity";
-                    pars[counter].Value = (int)((ClockSerial)newCLock).Parity;
+                    pars[counter].Value = (int)((ClockSerial)newClock).Parity;
                     pars[counter].Type = SqlDbType.Int;
 
                     counter++;
                     sqlPar.AddOne(ref pars);
                     pars[counter].Name = "@BaudRate";
-                    pars[counter].Value = ((ClockSerial)newCLock).BuadRate;
+                    pars[counter].Value = ((ClockSerial)newClock).BuadRate;
                     pars[counter].Type = SqlDbType.Int;
 
 
                     counter++;
                     sqlPar.AddOne(ref pars);
                     pars[counter].Name = "@PortNo";
-                    pars[counter].Value = ((ClockSerial)newCLock).PortNo;
+                    pars[counter].Value = ((ClockSerial)newClock).PortNo;
                     pars[counter].Type = SqlDbType.Int;
 
                     spName = "sp_InsertClockSerial";
@@ -882,7 +882,7 @@ namespace FacadeLayer
                 // The procedure returns the new key as a scalar. It is written back to the object
                 // so later updates go to the same row. A null or non-int result throws and returns
                 // false.
-                newCLock.Id = (int)DLGeneral.sp_ExecuteSqlScalar(spName, pars, true);
+                newClock.Id = (int)DLGeneral.sp_ExecuteSqlScalar(spName, pars, true);
                 return true;
             }
             catch

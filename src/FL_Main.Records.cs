@@ -438,17 +438,17 @@ namespace FacadeLayer
         {
             try
             {
-                SqlParamStruct[] spSturct = this.sqlPar.GetInstance(2);
+                SqlParamStruct[] spStruct = this.sqlPar.GetInstance(2);
                 int i = 0;
-                spSturct[i].Name = "@UserID";
-                spSturct[i].Value = UserID;
-                spSturct[i].Type = SqlDbType.Int;
+                spStruct[i].Name = "@UserID";
+                spStruct[i].Value = UserID;
+                spStruct[i].Type = SqlDbType.Int;
                 i++;
-                spSturct[i].Name = "@ClockID";
-                spSturct[i].Value = ClockID;
-                spSturct[i].Type = SqlDbType.Int;
+                spStruct[i].Name = "@ClockID";
+                spStruct[i].Value = ClockID;
+                spStruct[i].Type = SqlDbType.Int;
 
-                return DLGeneral.InsertUserClock(spSturct);
+                return DLGeneral.InsertUserClock(spStruct);
             }
             catch { return false; }
         }
@@ -457,17 +457,17 @@ namespace FacadeLayer
         {
             try
             {
-                SqlParamStruct[] spSturct = this.sqlPar.GetInstance(2);
+                SqlParamStruct[] spStruct = this.sqlPar.GetInstance(2);
                 int i = 0;
-                spSturct[i].Name = "@UserID";
-                spSturct[i].Value = UserID;
-                spSturct[i].Type = SqlDbType.Int;
+                spStruct[i].Name = "@UserID";
+                spStruct[i].Value = UserID;
+                spStruct[i].Type = SqlDbType.Int;
                 i++;
-                spSturct[i].Name = "@ClockID";
-                spSturct[i].Value = ClockID;
-                spSturct[i].Type = SqlDbType.Int;
+                spStruct[i].Name = "@ClockID";
+                spStruct[i].Value = ClockID;
+                spStruct[i].Type = SqlDbType.Int;
 
-                return DLGeneral.DeleteUserClock(spSturct);
+                return DLGeneral.DeleteUserClock(spStruct);
             }
             catch { return false; }
         }
@@ -899,7 +899,7 @@ namespace FacadeLayer
         /// <param name="type"></param>
         /// <returns></returns>
         public bool Insert_Update_Delete_Customer(CommonLayer.Classes.Customer.Customer Cust,
-            string type, ref int CstomerId)
+            string type, ref int customerId)
         {
             try
             {
@@ -925,7 +925,7 @@ namespace FacadeLayer
                 spStruct[4].Value = Cust.PersonAddress;
                 spStruct[4].Type = SqlDbType.NVarChar;
 
-                return DLGeneral.Insert_Edit_Delete_Customer(spStruct, type, ref CstomerId);
+                return DLGeneral.Insert_Edit_Delete_Customer(spStruct, type, ref customerId);
             }
             catch { return false; }
 

@@ -295,47 +295,47 @@ namespace FacadeLayer
         /// از این تابع برای فراخوانی چک کردن تعرفه خودرو
         /// استفاده می شود
         /// </summary>
-        /// <param name="RoolId">کد قانون وارد شده</param>
+        /// <param name="RollId">کد قانون وارد شده</param>
         /// <param name="CarkindId">کد نوع خودرو وارد شده</param>
         /// <returns>جدول تعرفه های یافت شده</returns>
-        public DataTable CheckValidPrice_Carkind(int RoolId, int CarkindId)
+        public DataTable CheckValidPrice_Carkind(int RollId, int CarkindId)
         {
-            return DLGeneral.Check_Price_CarKind(RoolId, CarkindId);
+            return DLGeneral.Check_Price_CarKind(RollId, CarkindId);
         }
         /// <summary>
         /// از این تابع برای فراخوانی چک کردن تعرفه خودرو و حالت ویرایش
         /// استفاده می شود
         /// </summary>
-        /// <param name="RoolId">کد قانون وارد شده</param>
+        /// <param name="RollId">کد قانون وارد شده</param>
         /// <param name="CarkindId">کد نوع خودرو وارد شده</param>
         ///  <param name="Code">کد تعرفه </param>
         /// <returns>جدول تعرفه های یافت شده</returns>
-        public DataTable CheckValidPrice_Carkind_Edit(int RoolId, int CarkindId, int Code)
+        public DataTable CheckValidPrice_Carkind_Edit(int RollId, int CarkindId, int Code)
         {
-            return DLGeneral.Check_Price_CarKind_Edit(RoolId, CarkindId, Code);
+            return DLGeneral.Check_Price_CarKind_Edit(RollId, CarkindId, Code);
         }
         /// <summary>
         /// از این تابع برای فراخوانی چک کردن مدت زمان خودرو
         /// استفاده می شود
         /// </summary>
-        /// <param name="RoolId">کد قانون وارد شده</param>
+        /// <param name="RollId">کد قانون وارد شده</param>
         /// <param name="CarkindId">کد نوع خودرو وارد شده</param>
         /// <returns>جدول مدت زمان های یافت شده</returns>
-        public DataTable CheckValidDiuratin_carkind(int RoolId, int CarkindId)
+        public DataTable CheckValidDiuratin_carkind(int RollId, int CarkindId)
         {
-            return DLGeneral.Check_Diuration_KarKind(RoolId, CarkindId);
+            return DLGeneral.Check_Diuration_KarKind(RollId, CarkindId);
         }
         /// <summary>
         /// از این تابع برای فراخوانی چک کردن مدت زمان خودرو
         /// استفاده می شود(همراه با حالت ویرایش)
         /// </summary>
-        /// <param name="RoolId">کد قانون وارد شده</param>
+        /// <param name="RollId">کد قانون وارد شده</param>
         /// <param name="CarkindId">کد نوع خودرو وارد شده</param>
         /// <param name="DuCode">کد مدت زمان</param>
         /// <returns>جدول مدت زمان های یافت شده</returns>
-        public DataTable CheckValidDiuratin_carkindEdit(int RoolId, int CarkindId, int DuCode)
+        public DataTable CheckValidDiuratin_carkindEdit(int RollId, int CarkindId, int DuCode)
         {
-            return DLGeneral.Check_Diuration_KarKindEdit(RoolId, CarkindId, DuCode);
+            return DLGeneral.Check_Diuration_KarKindEdit(RollId, CarkindId, DuCode);
         }
 
         #region آیا کارت موجود عضو مشتری ها هست
@@ -484,11 +484,11 @@ namespace FacadeLayer
         }
         #endregion
         #region Check_Kart_OutByPlate
-        public bool Check_Kart_OutByPlate(string KartNo, int i)
+        public bool Check_Kart_OutByPlate(string KartNo, int isExit)
         {
             bool ret = false;
             DataTable dt = new DataTable();
-            dt = DLGeneral.Check_Kart_OutByPlate(KartNo, i);
+            dt = DLGeneral.Check_Kart_OutByPlate(KartNo, isExit);
             // The result is true only when the lookup returns null.
             if (dt == null)
                 ret = true;
@@ -506,11 +506,11 @@ namespace FacadeLayer
             
         }
         #region Check_Kart_Out
-        public bool Check_Kart_Out(string KartNo, int i)
+        public bool Check_Kart_Out(string KartNo, int isExit)
         {
             bool ret = false;
             DataTable dt = new DataTable();
-            dt = DLGeneral.Check_Kart_Out(KartNo, i);
+            dt = DLGeneral.Check_Kart_Out(KartNo, isExit);
             // The result is true only when the lookup returns null.
             if (dt == null)
                 ret = true;
@@ -809,13 +809,13 @@ namespace FacadeLayer
         /// </summary>
         /// <param name="KartNo">کارد وارد شده</param>
         /// <returns>در صورت نبود مقدار 0</returns>
-        public int Update_Kart_Out_setToOut(String KartNo, int i)
+        public int Update_Kart_Out_setToOut(String KartNo, int isExit)
         {
             int ret = 0;
             DataTable dt = new DataTable();
             // This reads "Code" from the first row only, and no exception is caught here. An
             // empty non-null table throws when row 0 is read.
-            dt = DLGeneral.Check_Kart_Out(KartNo, i);
+            dt = DLGeneral.Check_Kart_Out(KartNo, isExit);
             if (dt == null)
                 ret = 0;
             else ret = Convert.ToInt32(dt.Rows[0]["Code"].ToString());
@@ -1125,10 +1125,10 @@ namespace FacadeLayer
         /// <summary>
         /// برای کنترل زمان, بازه زمانی مجاز برای فعالیت های پارکینگ
         /// </summary>
-        /// <param name="FF">اغاز بازه</param>
-        /// <param name="TT">پایان بازه</param>
+        /// <param name="fromTime">اغاز بازه</param>
+        /// <param name="toTime">پایان بازه</param>
         /// <returns>در صورت قرار گرفتن بازه در زمان مجاز مقدار ترو</returns>
-        public bool Check_TimeKartValid(DateTime FF, DateTime TT)
+        public bool Check_TimeKartValid(DateTime fromTime, DateTime toTime)
         {
             bool ret = false;
             // BeginTime and EndTime are read from the first settings row. A null settings table
@@ -1145,14 +1145,14 @@ namespace FacadeLayer
                 try
                 {
                     // Convert.ToDateTime on a time-only string yields that time on the current
-                    // date. FF and TT are compared as full DateTime values, so callers must pass
-                    // them on the same date for the range check to work.
+                    // date. fromTime and toTime are compared as full DateTime values, so callers
+                    // must pass them on the same date for the range check to work.
                     begin = Convert.ToDateTime(dt.Rows[0]["BeginTime"].ToString());
                     end = Convert.ToDateTime(dt.Rows[0]["EndTime"].ToString());
-                    // FF may equal begin but must be before end, and TT may equal end but must be
-                    // after begin. With begin 08:00 and end 20:00, FF 08:00 and TT 20:00 give
-                    // true, while FF 20:00 gives false.
-                    if ((FF > begin || FF == begin) && FF < end && (TT < end || TT == end) && TT > begin) ret = true;
+                    // fromTime may equal begin but must be before end, and toTime may equal end
+                    // but must be after begin. With begin 08:00 and end 20:00, fromTime 08:00 and
+                    // toTime 20:00 give true, while fromTime 20:00 gives false.
+                    if ((fromTime > begin || fromTime == begin) && fromTime < end && (toTime < end || toTime == end) && toTime > begin) ret = true;
                 }
                 catch
                 {

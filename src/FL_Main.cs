@@ -1166,7 +1166,7 @@ namespace FacadeLayer
 		{
 			try
 			{
-				string storedProcdure = string.Empty;
+				string storedProcedure = string.Empty;
 				int count = 0;
 				var parameter = sqlPar.GetInstance(4);
 				parameter[count].Name = "@Name";
@@ -1207,7 +1207,7 @@ namespace FacadeLayer
 					parameter[count].Name = "@Password";
 					parameter[count].Value = ((CameraIP)cameraBase).Password;
 					parameter[count].Type = SqlDbType.NVarChar;
-					storedProcdure = "sp_InsertCameraIP";
+					storedProcedure = "sp_InsertCameraIP";
 				}
 				// The Local branch also ends with seven parameters: the four shared ones plus
 				// CameraName, DefaultSource and MachineName. This is a separate if rather than an
@@ -1230,14 +1230,14 @@ namespace FacadeLayer
 					parameter[count].Name = "@MachineName";
 					parameter[count].Value = ((CameraLocal)cameraBase).MachineName;
 					parameter[count].Type = SqlDbType.NVarChar;
-					storedProcdure = "sp_InsertCameraLocal";
+					storedProcedure = "sp_InsertCameraLocal";
 				}
 				// The scalar result from the insert procedure is cast to int and written back to
 				// cameraBase.Id, so the caller's object carries the new database key after a
 				// successful call. If neither the IP branch nor the Local branch ran, the
 				// procedure name is still empty and the call throws, which the catch turns into
 				// false.
-				cameraBase.Id = (int)DLGeneral.sp_ExecuteSqlScalar(storedProcdure, parameter, true);
+				cameraBase.Id = (int)DLGeneral.sp_ExecuteSqlScalar(storedProcedure, parameter, true);
 				return true;
 			}
 			catch

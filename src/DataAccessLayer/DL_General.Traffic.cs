@@ -45,14 +45,14 @@ namespace DataAccessLayer
             return TableOrNull("sp_File_CarPrinf", Parameters("@KartId", kartId));
         }
 
-        public DataTable Check_Kart_Out(string kartNo, int i)
+        public DataTable Check_Kart_Out(string kartNo, int isExit)
         {
-            return TableOrNull("sp_Check_Kart_Out", Parameters("@KartId", kartNo, "@i", i));
+            return TableOrNull("sp_Check_Kart_Out", Parameters("@KartId", kartNo, "@isExit", isExit));
         }
 
-        public DataTable Check_Kart_OutByPlate(string kartNo, int i)
+        public DataTable Check_Kart_OutByPlate(string kartNo, int isExit)
         {
-            return TableOrNull("sp_Check_Kart_OutByPlate", Parameters("@KartId", kartNo, "@i", i));
+            return TableOrNull("sp_Check_Kart_OutByPlate", Parameters("@KartId", kartNo, "@isExit", isExit));
         }
 
         public DataTable Check_MemberPlate(string kartNo)

@@ -90,14 +90,12 @@ namespace FacadeLayer
 
         public static bool EditUser(CL_UserAccount account, CL_UserGroup group, ArrayList methodList)
         {
-            var result = true;
-            return result;
+            return true;
         }
 
         public static bool DeleteUser(CL_UserAccount account)
         {
-            var result = true;
-            return result;
+            return true;
         }
 
         public static DataTable GetListGroupUser()

@@ -613,10 +613,9 @@ namespace FacadeLayer
                 CameraBase camera = null;
                 foreach (DataRow row in dt.Rows)
                 {
-                    // CameraTypeID 1 means a local camera. Every other ID is built as an IP
+                    // A local CameraTypeID means a local camera. Every other ID is built as an IP
                     // camera.
-                    var t = ((int)row["CameraTypeID"] == 1);
-                    if (t)
+                    if ((CameraType)row["CameraTypeID"] == CameraType.Local)
                     {
                         camera = new CameraLocal();
                         FillBaseObject(row, camera);
@@ -779,9 +778,7 @@ namespace FacadeLayer
 
         public DataTable Display_ClockTRT()
         {
-            var DT_ClockTRT = new DataTable();
-            DT_ClockTRT = DLGeneral.sp_tblSelectSqlSrvRows("sp_Display_ClockTrt");
-            return DT_ClockTRT;
+            return DLGeneral.sp_tblSelectSqlSrvRows("sp_Display_ClockTrt");
         }
 
         public bool InsertClockObject(CommonLayer.Classes.Clock.ClockBase newClock)
@@ -808,9 +805,7 @@ namespace FacadeLayer
                 counter++;
                 pars[counter].Name = "@WriteTimeOut";
                 pars[counter].Value = newClock.WriteTimeOut;
-                // The index is fixed at 3 here; that is the same slot counter points to at this
-                // step.
-                pars[3].Type = SqlDbType.Int;
+                pars[counter].Type = SqlDbType.Int;
 
                 counter++;
                 pars[counter].Name = "@IsActive";

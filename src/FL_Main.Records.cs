@@ -292,8 +292,6 @@ namespace FacadeLayer
         {
             try
             {
-                string spName = "";
-
                 int count = 0;
                 // The five slots are filled in order through count; a new parameter needs a larger
                 // GetInstance size as well as another block.
@@ -323,11 +321,9 @@ namespace FacadeLayer
                 spStruct[count].Value = gate.IsInUse;
                 spStruct[count].Type = SqlDbType.Bit;
 
-                spName = "sp_InsertUpdateGate";
-
                 // The scalar is cast to int before gate.ID is set, so if the call or the cast
                 // throws, gate.ID keeps its old value and false is returned.
-                gate.ID = (int)DLGeneral.sp_ExecuteSqlScalar(spName, spStruct, true);
+                gate.ID = (int)DLGeneral.sp_ExecuteSqlScalar("sp_InsertUpdateGate", spStruct, true);
                 return true;
 
             }
@@ -873,18 +869,13 @@ namespace FacadeLayer
         }
 
         /// <summary>
-        /// The parameter array built here is not used: only the raw card string is passed to
-        /// GetCustomerIdByCard. On any exception the result is an empty string.
+        /// The raw card string is passed to GetCustomerIdByCard. On any exception the result is
+        /// an empty string.
         /// </summary>
         public string InsertCarPrInfoCustId(string card)
         {
             try
             {
-                SqlParamStruct[] spStruct = this.sqlPar.GetInstance(1);
-                spStruct[0].Name = "@CardId";
-                spStruct[0].Value = card;
-                spStruct[0].Type = SqlDbType.Int;
-
                 return DLGeneral.GetCustomerIdByCard(card);
             }
             catch { return string.Empty; }
@@ -1072,7 +1063,6 @@ namespace FacadeLayer
                 
                     // No rows throws here and the method returns null. A DBNull column, as the exit
                     // photo of a car still inside, leaves its slot null.
-                    byte[] d = pics.Rows[0]["CarPic"] as byte[];
                     pictures[0] = pics.Rows[0]["CarPic"] as byte[];
                     pictures[1] = pics.Rows[0]["CarPicOut"] as byte[];
                 return pictures;

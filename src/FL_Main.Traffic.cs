@@ -446,12 +446,11 @@ namespace FacadeLayer
         public string TrueTime(string inva_time)
         {
             string[] time;
-            string t = inva_time;
             // The value is split on ':' and each of the first two parts is left-padded to two
             // digits, so "9:5" becomes "09:05". Input with no colon throws
             // IndexOutOfRangeException, and anything after a second colon is dropped: "9:5:30"
             // becomes "09:05".
-            time = t.Split(Convert.ToChar(":"));
+            time = inva_time.Split(':');
             if (time[0].Length < 2) time[0] = "0" + time[0];
             if (time[1].Length < 2) time[1] = "0" + time[1];
             return time[0] + ":" + time[1];
@@ -487,8 +486,7 @@ namespace FacadeLayer
         public bool Check_Kart_OutByPlate(string KartNo, int isExit)
         {
             bool ret = false;
-            DataTable dt = new DataTable();
-            dt = DLGeneral.Check_Kart_OutByPlate(KartNo, isExit);
+            DataTable dt = DLGeneral.Check_Kart_OutByPlate(KartNo, isExit);
             // The result is true only when the lookup returns null.
             if (dt == null)
                 ret = true;
@@ -509,8 +507,7 @@ namespace FacadeLayer
         public bool Check_Kart_Out(string KartNo, int isExit)
         {
             bool ret = false;
-            DataTable dt = new DataTable();
-            dt = DLGeneral.Check_Kart_Out(KartNo, isExit);
+            DataTable dt = DLGeneral.Check_Kart_Out(KartNo, isExit);
             // The result is true only when the lookup returns null.
             if (dt == null)
                 ret = true;
@@ -670,9 +667,8 @@ namespace FacadeLayer
             _SqlPar[1].Name = "@CarKindId";
             _SqlPar[1].Type = SqlDbType.Int;
             _SqlPar[1].Value = Carkindid;
-            // The returned table is not used. The call is made only for its effect in the
-            // database.
-            DataTable dt = DLGeneral.sp_ExecuteSqlScalar("sp_update_Carprinfo_carkind", _SqlPar);
+            // The call is made only for its effect in the database.
+            DLGeneral.sp_ExecuteSqlScalar("sp_update_Carprinfo_carkind", _SqlPar);
         }
 
 
@@ -772,8 +768,7 @@ namespace FacadeLayer
         public bool check_roll4kind_Diuration(int rollid, int kindid)
         {
             bool ret = false;
-            DataTable dt = new DataTable();
-            dt = DLGeneral.Check_Roll4kind_Diu(rollid, kindid);
+            DataTable dt = DLGeneral.Check_Roll4kind_Diu(rollid, kindid);
             // This check uses the opposite convention to the Check_* methods above. It is true
             // only when at least one row is returned, and both null and empty give false.
             if (dt == null) ret = false;
@@ -792,8 +787,7 @@ namespace FacadeLayer
         public bool check_roll4kind_price(int rollid, int kindid)
         {
             bool ret = false;
-            DataTable dt = new DataTable();
-            dt = DLGeneral.Check_Roll4kind_pric(rollid, kindid);
+            DataTable dt = DLGeneral.Check_Roll4kind_pric(rollid, kindid);
             // The convention is the same as check_roll4kind_Diuration: true only when rows exist.
             if (dt == null) ret = false;
             else
@@ -812,10 +806,9 @@ namespace FacadeLayer
         public int Update_Kart_Out_setToOut(String KartNo, int isExit)
         {
             int ret = 0;
-            DataTable dt = new DataTable();
             // This reads "Code" from the first row only, and no exception is caught here. An
             // empty non-null table throws when row 0 is read.
-            dt = DLGeneral.Check_Kart_Out(KartNo, isExit);
+            DataTable dt = DLGeneral.Check_Kart_Out(KartNo, isExit);
             if (dt == null)
                 ret = 0;
             else ret = Convert.ToInt32(dt.Rows[0]["Code"].ToString());
@@ -889,9 +882,8 @@ namespace FacadeLayer
         public int Check_Io_Clock(int ClockNo)
         {
             int ret = 0;
-            DataTable dt = new DataTable();
             // The first column of the first row is converted with Convert.ToInt32.
-            dt = DLGeneral.Check_IO_Clock(ClockNo);
+            DataTable dt = DLGeneral.Check_IO_Clock(ClockNo);
             if (dt == null)
                 ret = 0;
             else ret = Convert.ToInt32(dt.Rows[0][0].ToString());
@@ -945,10 +937,9 @@ namespace FacadeLayer
         public int File_CarPrinf(string KartID)
         {
             int ret = 0;
-            DataTable dt = new DataTable();
             // The first cell of the first row is read and converted with Convert.ToInt32. A null
             // table gives 0, but an empty table throws.
-            dt = DLGeneral.File_CarPrinf(KartID);
+            DataTable dt = DLGeneral.File_CarPrinf(KartID);
             if (dt == null)
                 ret = 0;
             else ret = Convert.ToInt32(dt.Rows[0][0].ToString());

@@ -525,12 +525,9 @@ namespace FacadeLayer
 		{
 			try
 			{
-				string n;
 				string datepass = System.DateTime.Now.ToString();
 
-				n = CommonLayer.Variables.CL_Variable.MainUser.Username;
-
-				string content = "User: " + n + " , date: " + datepass + " For User: " + username;
+				string content = "User: " + CommonLayer.Variables.CL_Variable.MainUser.Username + " , date: " + datepass + " For User: " + username;
 
 				BusinessLayer.BL_General.InsertDataToFile(content, applicationpath + "\\LogPassword.txt");
 			}
@@ -1110,10 +1107,10 @@ namespace FacadeLayer
 
 
 
-					// A CameraTypeID of 1 builds a local camera. Every other value builds an IP
+					// A local CameraTypeID builds a local camera. Every other value builds an IP
 					// camera, which needs the Username, Password and IP columns as non-null
 					// strings, or the cast throws.
-					if ((int)dataRow["CameraTypeID"] == 1)
+					if ((CameraType)dataRow["CameraTypeID"] == CameraType.Local)
 					{
 						cameraBase = new CameraLocal();
 						FillBaseObject(dataRow, cameraBase);

@@ -413,7 +413,7 @@ namespace FacadeLayer
         }
         /// <summary>
         /// Returns 0 when the procedure gives no table or no rows, so callers must treat 0 as "no
-        /// role found".
+        /// roll found".
         /// </summary>
         public int return_minRollId(int Trt)
         {

@@ -622,7 +622,7 @@ namespace FacadeLayer
 
         }
         #endregion
-        #region Retum_carkind_Roll
+        #region return_carkind_Roll
         /// <summary>
         /// از این تابع برای بازیافت اطلاعات نوع خودرو برای قوانین مشتری
         /// </summary>
@@ -636,7 +636,7 @@ namespace FacadeLayer
             return DLGeneral.sp_ExecuteSqlScalar("sp_CarKindDisplay_ForCustRoll", _SqlPar);
         }
         #endregion
-        #region Retum_carkind_Roll
+        #region return_carkind_4Roll
         /// <summary>
         /// از این تابع برای بازیافت اطلاعات نوع خودرو برای قوانین
         /// </summary>
@@ -910,7 +910,7 @@ namespace FacadeLayer
             }
         }
         #endregion
-        #region ReturnCountCarIn
+        #region ReturnCountCarInNotReserved
 
         public string ReturnCountCarInNotReserved()
         {
@@ -1023,7 +1023,7 @@ namespace FacadeLayer
             return DLGeneral.UpdateCarPrInfoCode(ioInfoCode, carPrInfoCode);
         }
 
-        #region Check_isCust_kart
+        #region Check_kartdateroll_infocust
         /// <summary>
         /// از این تابع برای فراخوانی چک کردن کد مشتری  استفاده می شود
         /// </summary>
@@ -1227,7 +1227,7 @@ namespace FacadeLayer
             }
         }
         #endregion
-        #region InsertCarkind
+        #region InsertCar
         /// <summary>
         /// برای اضافه کردن نام خودرو استفاده می شود
         /// </summary>
@@ -1460,7 +1460,7 @@ namespace FacadeLayer
             }
         }
         #endregion
-        #region Update_IoRecord
+        #region Update_Color
         /// <summary>
         /// برای ویرایش رنگ خودرو استفاده می شود
         /// </summary>

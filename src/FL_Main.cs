@@ -730,7 +730,7 @@ namespace FacadeLayer
 
 
 
-		#region Cloks
+		#region Clocks
 		private static void FillBaseClass(ClockBase cb, DataRow data)
 		{
 			// Each cast requires the column to be non-null and of exactly that CLR type; DBNull or

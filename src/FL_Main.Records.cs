@@ -17,7 +17,7 @@ namespace FacadeLayer
     {
         #region Clock
         /// <summary>
-        /// Insert the last ClickTrt of the ClockTCP To DataBase
+        /// Insert the last ClockTRT of the ClockTCP To DataBase
         /// </summary>
         /// <param name="newClockTCP">میباید که برای این همسان تی سی پی
         ///  تی ار تی اش ایجاد شده باشد</param>
